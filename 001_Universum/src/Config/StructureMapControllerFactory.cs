@@ -1,0 +1,25 @@
+using System;
+using System.Web.Mvc;
+using System.Web.Routing;
+using StructureMap;
+
+namespace Universum.Config
+{
+	public class StructureMapControllerFactory : DefaultControllerFactory
+	{
+		public override IController CreateController(RequestContext context, string controllerName)
+		{
+			Type type = GetControllerType(controllerName);
+			if (type == null)
+			{
+				// Returns null when no controller type matches the name.
+				return null;
+			}
+
+			// Controllers are built by StructureMap so their constructor dependencies get
+			// injected.
+			var controller = ObjectFactory.GetInstance(type) as IController;
+			return controller;
+		}
+	}
+}

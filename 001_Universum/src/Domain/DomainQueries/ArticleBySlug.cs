@@ -1,0 +1,21 @@
+using System;
+using System.Linq.Expressions;
+
+namespace Universum.Domain.DomainQueries
+{
+	public class ArticleBySlug : IDomainQuery<Article>
+	{
+		public ArticleBySlug(string slug)
+		{
+			// Slug matching ignores case in the invariant culture, so "My-Post" and "my-post"
+			// select the same article.
+			Expression = article => article.Slug.Equals(slug, StringComparison.InvariantCultureIgnoreCase);
+		}
+
+		#region IDomainQuery<Article> Members
+
+		public Expression<Func<Article, bool>> Expression { get; private set; }
+
+		#endregion
+	}
+}

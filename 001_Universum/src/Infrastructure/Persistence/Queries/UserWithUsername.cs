@@ -1,0 +1,17 @@
+using System;
+using System.Linq.Expressions;
+using Universum.Model.Domain;
+
+namespace Universum.Infrastructure.Persistence.Queries
+{
+    public class UserWithUsername : IDomainQuery<User>
+    {
+        public UserWithUsername(string username)
+        {
+            // Calls Equals on the stored Username, so that value must not be null.
+            Expression = user => user.Username.Equals(username);
+        }
+
+        public Expression<Func<User, bool>> Expression { get; private set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using Universum.Model.Domain.Blogs;
+
+namespace Universum.Model.Services.Blog
+{
+    public interface IBlogService
+    {
+        Domain.Blogs.Blog GetBlogByOwner(string owner);
+        Domain.Blogs.Blog CreateBlog(string owner);
+        void SaveOrUpdate(Domain.Blogs.Blog blog);
+        void RemoveBlog(Domain.Blogs.Blog blog);
+        int GetBlogArticlesCountFor(Guid guid);
+        /// <summary>
+        /// fromIndex is a starting position, not a page number. The Published variant leaves out
+        /// unpublished articles.
+        /// </summary>
+        IList<BlogArticle> GetBlogArticlesPage(Guid guid, int fromIndex, int articlesPerPage);
+        IList<BlogArticle> GetPublishedBlogArticlesPage(Guid guid, int fromIndex, int articlesPerPage);
+        /// <summary>
+        /// p sets how many of the most recent items to return.
+        /// </summary>
+        List<Domain.Blogs.Blog> GetLatestBlogs(int p);
+        List<BlogArticle> GetLatestArticles(int p);
+        List<string> GetUsersWithBlogs();
+    }
+}

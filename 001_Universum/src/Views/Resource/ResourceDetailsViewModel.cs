@@ -1,0 +1,9 @@
+using Universum.Views.Resource;
+
+namespace Universum.Views.Resource
+{
+    public class ResourceDetailsViewModel
+    {
+        public string Link { get; set; }
+    }
+}
