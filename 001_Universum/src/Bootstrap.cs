@@ -1,4 +1,5 @@
 using StructureMap;
+using Universum.Config;
 using Universum.Infrastructure.Configuration;
 
 namespace Universum {

@@ -1,5 +1,5 @@
 using StructureMap.Configuration.DSL;
-using Universum.Persistence;
+using Universum.Infrastructure.Persistence;
 
 namespace Universum.Config
 {

@@ -1,7 +1,7 @@
 using System.Security.Principal;
 using StructureMap.Configuration.DSL;
 using StructureMap.Pipeline;
-using Universum.Services.Security;
+using Universum.Infrastructure.Security;
 
 namespace Universum.Config
 {
@@ -14,6 +14,9 @@ namespace Universum.Config
 
 			ForRequestedType<IMembershipService>()
 				.TheDefaultIsConcreteType<UserMembershipService>();
+
+			ForRequestedType<IRoleService>()
+				.TheDefaultIsConcreteType<RoleServiceImpl>();
 
 			// The principal is read from HttpContext at each resolve instead of once at
 			// registration.

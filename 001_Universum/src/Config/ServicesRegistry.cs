@@ -1,6 +1,8 @@
 using System.Security.Principal;
 using StructureMap.Configuration.DSL;
-using Universum.Services;
+using Universum.Infrastructure.Utils;
+using Universum.Model.Services;
+using Universum.Model.Services.Personals;
 
 namespace Universum.Config
 {
@@ -14,8 +16,20 @@ namespace Universum.Config
 			ForRequestedType<IFileService>()
 				.TheDefaultIsConcreteType<FileService>();
 
-			ForRequestedType<ISlugService>()
-				.TheDefaultIsConcreteType<SlugService>();
+			ForRequestedType<IFriendlyUrlService>()
+				.TheDefaultIsConcreteType<FriendlyUrlServiceImpl>();
+
+			ForRequestedType<IPathConfigurationService>()
+				.TheDefaultIsConcreteType<PathConfigurationService>();
+
+			ForRequestedType<IPersonalService>()
+				.TheDefaultIsConcreteType<PersonalServiceImpl>();
+
+			ForRequestedType<IRssService>()
+				.TheDefaultIsConcreteType<RssServiceImpl>();
+
+			ForRequestedType<IResourceService>()
+				.TheDefaultIsConcreteType<FileResourceService>();
 		}
 	}
 }

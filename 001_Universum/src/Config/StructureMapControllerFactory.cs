@@ -9,7 +9,7 @@ namespace Universum.Config
 	{
 		public override IController CreateController(RequestContext context, string controllerName)
 		{
-			Type type = GetControllerType(controllerName);
+			Type type = GetControllerType(context, controllerName);
 			if (type == null)
 			{
 				// Returns null when no controller type matches the name.

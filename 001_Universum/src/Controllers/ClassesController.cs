@@ -5,7 +5,6 @@ using System.Security.Principal;
 using System.Web.Mvc;
 using Universum.Model;
 using Universum.Infrastructure.Utils;
-using Universum.Infrastructure.Identities;
 
 using Universum.Model.Services;
 using Universum.Model.Services.Classes;

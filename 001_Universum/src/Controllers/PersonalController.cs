@@ -6,7 +6,6 @@ using System.Security.Principal;
 
 using Universum.Infrastructure.Persistence;
 using Universum.Model.Domain;
-using Universum.Model.Domain.Personals;
 using Universum.Model.Services;
 using Universum.Model.Services.Personals;
 

@@ -8,7 +8,6 @@ using System.Web.Mvc;
 using Universum.Infrastructure.Configuration;
 using Universum.Infrastructure.Persistence;
 using Universum.Infrastructure.Persistence.Queries;
-using Universum.Infrastructure.Utils.ExpressionTreeStructures;
 using Universum.Infrastructure.Utils.Extensions;
 using Universum.Model.Domain;
 using Universum.Model.Services;

@@ -4,6 +4,7 @@ using System.Security.Principal;
 using System.Web.Mvc;
 using System.Web.Routing;
 using Microsoft.Web.Mvc.Internal;
+using ExpressionHelper = Microsoft.Web.Mvc.Internal.ExpressionHelper;
 using Universum.Infrastructure.Utils;
 using Universum.Model.Domain;
 

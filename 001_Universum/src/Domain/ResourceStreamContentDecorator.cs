@@ -1,4 +1,5 @@
 using System.IO;
+using Universum.Model.Domain;
 
 namespace Universum.Domain
 {

@@ -1,4 +1,3 @@
-using Universum.Services;
 
 namespace Universum.Views
 {

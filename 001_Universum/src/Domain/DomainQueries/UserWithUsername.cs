@@ -1,4 +1,5 @@
 using System;
+using Universum.Model.Domain;
 using System.Linq.Expressions;
 
 namespace Universum.Domain.DomainQueries

@@ -1,4 +1,3 @@
-using Universum.Infrastructure.Persistence.Repositories;
 using Universum.Infrastructure.Security;
 using Universum.Model.Services.Classes;
 using Universum.Model.Services.Feedbacks;

@@ -10,7 +10,7 @@ namespace Universum.Infrastructure.Configuration
         public override IController CreateController(RequestContext context, string controllerName)
 
 {
-            var controllerType = base.GetControllerType(controllerName);
+            var controllerType = base.GetControllerType(context, controllerName);
             // An unknown controller name yields null instead of asking the container for a null
             // type.
             if (controllerType == null) return null;

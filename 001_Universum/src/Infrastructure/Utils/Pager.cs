@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Web.Mvc;
 using Microsoft.Web.Mvc.Internal;
+using ExpressionHelper = Microsoft.Web.Mvc.Internal.ExpressionHelper;
 using Universum.Infrastructure.Utils.Extensions;
 using System.Web.Routing;
 

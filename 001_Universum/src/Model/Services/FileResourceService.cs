@@ -35,6 +35,11 @@ namespace Universum.Model.Services
             return "";
         }
 
+        public void Save(Resource resource)
+        {
+            _repository.SaveOrUpdate(resource);
+        }
+
         public ResourceStreamContentDecorator FindById(Guid resourceId)
         {
             var item = _repository.Load<Resource>(resourceId);

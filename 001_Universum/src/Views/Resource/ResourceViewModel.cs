@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Web;
 using Universum.Model.Domain;
 using Universum.Model.Services;
-using Universum.Model.Domain.Util;
 
 namespace Universum.Views.Resource
 {

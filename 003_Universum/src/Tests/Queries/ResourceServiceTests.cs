@@ -4,7 +4,6 @@ using Universum.Infrastructure.Persistence;
 using Universum.Model.Domain;
 using Moq;
 using Universum.Model.Services;
-using Universum.TestFramework.Extensions;
 using System.IO;
 
 namespace Universum.Tests.Queries

@@ -4,7 +4,6 @@ using Universum.Model.Domain;
 using Universum.Infrastructure.Persistence;
 using Moq;
 using System.Security.Principal;
-using Universum.TestFramework.Extensions;
 namespace Universum.Tests.Services
 {
     [TestClass]
@@ -12,6 +11,13 @@ namespace Universum.Tests.Services
     {
         private Mock<IRepository> _Repository;
         private Mock<IPrincipal> _Principal;
+
+        [TestInitialize]
+        public void create_the_mocks()
+        {
+            _Repository = new Mock<IRepository>();
+            _Principal = new Mock<IPrincipal>();
+        }
 
         /// <summary>
         /// Spaces become single dashes and the letters keep their case.

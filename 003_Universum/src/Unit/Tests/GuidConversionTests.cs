@@ -1,6 +1,5 @@
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System;
-using Universum.TestFramework.Extensions;
 namespace Universum.Unit.Tests
 {
    [TestClass]

@@ -4,7 +4,7 @@ using Universum.Model.Domain;
 
 namespace Universum.Infrastructure.Persistence.Queries
 {
-    public class ResourceById : IDomainQuery<Resource>
+    public class ResourceById : IDomainQuery<Model.Domain.Resource>
     {
         public ResourceById(Guid resourceId)
         {
@@ -13,6 +13,6 @@ namespace Universum.Infrastructure.Persistence.Queries
             Expression = resource => resource.ID == resourceId;
         }
 
-        public Expression<Func<Resource, bool>> Expression { get; private set; }
+        public Expression<Func<Model.Domain.Resource, bool>> Expression { get; private set; }
     }
 }

@@ -4,7 +4,7 @@ using Universum.Model.Domain;
 
 namespace Universum.Infrastructure.Persistence.Queries
 {
-    public class UserWithUsername : IDomainQuery<User>
+    public class UserWithUsername : IDomainQuery<Model.Domain.User>
     {
         public UserWithUsername(string username)
         {
@@ -12,6 +12,6 @@ namespace Universum.Infrastructure.Persistence.Queries
             Expression = user => user.Username.Equals(username);
         }
 
-        public Expression<Func<User, bool>> Expression { get; private set; }
+        public Expression<Func<Model.Domain.User, bool>> Expression { get; private set; }
     }
 }

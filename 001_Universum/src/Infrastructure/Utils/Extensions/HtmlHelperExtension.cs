@@ -7,6 +7,7 @@ using System.Web.Mvc.Html;
 using System.Web.Routing;
 using Microsoft.Web.Mvc;
 using Microsoft.Web.Mvc.Internal;
+using ExpressionHelper = Microsoft.Web.Mvc.Internal.ExpressionHelper;
 using StructureMap;
 using Universum.Controllers;
 using Universum.Model.Domain;
@@ -168,7 +169,7 @@ namespace Universum.Infrastructure.Utils.Extensions
                 routeValueDictionary.Add("username", HttpContext.Current.User.Identity.Name);
             }
 
-            return html.ActionLink(linkText, actionname, routeValueDictionary);
+            return html.ActionLink(linkText, actionname, routeValueDictionary).ToString();
         }
 
         public static string UserActionLink<TController>(this HtmlHelper html, Expression<Action<TController>> action, string linkText) where TController : Controller
@@ -200,7 +201,7 @@ namespace Universum.Infrastructure.Utils.Extensions
                 }
             }
 
-            return html.RouteLink(linkText, routes, new RouteValueDictionary(htmlAttributes));
+            return html.RouteLink(linkText, routes, new RouteValueDictionary(htmlAttributes)).ToString();
         }
 
         public static string UserActionLink(this HtmlHelper html, string linkText, string actionName, string controllerName)
@@ -210,10 +211,10 @@ namespace Universum.Infrastructure.Utils.Extensions
             if (null != HttpContext.Current.User.Identity.Name)
             {
                 routes.Add("username", HttpContext.Current.User.Identity.Name);
-                return html.ActionLink(linkText, actionName, controllerName, routes, null);
+                return html.ActionLink(linkText, actionName, controllerName, routes, null).ToString();
             }
 
-            else return html.ActionLink(linkText, actionName, controllerName);
+            else return html.ActionLink(linkText, actionName, controllerName).ToString();
         }
 
         public static string Pager<TController>(this HtmlHelper htmlHelper, Expression<Action<TController>> action, int pageSize, int currentPage, int totalItemCount) 

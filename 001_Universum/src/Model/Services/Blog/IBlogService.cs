@@ -12,8 +12,9 @@ namespace Universum.Model.Services.Blog
         void RemoveBlog(Domain.Blogs.Blog blog);
         int GetBlogArticlesCountFor(Guid guid);
         /// <summary>
-        /// fromIndex is a starting position, not a page number. The Published variant leaves out
-        /// unpublished articles.
+        /// fromIndex is a zero-based page index, not a starting position: index 2 with 10 articles
+        /// per page skips the first 20. Newest first. The Published variant leaves out unpublished
+        /// articles.
         /// </summary>
         IList<BlogArticle> GetBlogArticlesPage(Guid guid, int fromIndex, int articlesPerPage);
         IList<BlogArticle> GetPublishedBlogArticlesPage(Guid guid, int fromIndex, int articlesPerPage);

@@ -19,6 +19,7 @@ namespace Universum.Model.Services.Indexing
     /// </summary>
     public interface IQuestionIndexingService:IIndexingServiceBase<Question>,IIndexingServiceBase<QuestionReply>
     {
+        new List<Question> Find(string query, int pageIndex, int pageSize);
         void ReBuildAll();
     }
     public interface IIndexingServiceBase<TEntity> where TEntity : DomainEntity

@@ -77,6 +77,14 @@ namespace Universum.Model.Services.Indexing
             }
         }
 
+        /// <summary>
+        /// Makes the documents added so far visible to searchers opened afterwards.
+        /// </summary>
+        public void Flush()
+        {
+            _IndexWriter.Flush(true, true);
+        }
+
         public void AddDocument(Document document)
         {
             if (_IndexWriter == null)

@@ -63,6 +63,11 @@ namespace Universum.Model.Services.Indexing
             return hits;
         }
 
+        public Hits Find(string query)
+        {
+            return Find(query, null);
+        }
+
         public Hits Find(Query luceneQuery)
         {
             return Find(luceneQuery, null);

@@ -1,5 +1,10 @@
+using System;
+using System.Linq;
 using System.Security.Principal;
+using System.Web.Mvc;
+using System.Web.Routing;
 using Moq;
+using Universum.Model.Domain;
 using Universum.Infrastructure.Persistence;
 using Universum.Model.Domain.Blogs;
 using Universum.Model.Services;
@@ -40,6 +45,28 @@ namespace Universum.Unit.Tests.Controllers
 
       return principal;
     }
+
+    /// <summary>
+    /// A repository that returns the given blogs to any query that matches the owner's blog.
+    /// </summary>
+    internal static Mock<IRepository> arrange_repository_to_return_values_on(string owner, Func<IQueryable<Blog>> blogs)
+    {
+      var repository = new Mock<IRepository>();
+      repository.Setup(r => r.Query(It.Is<IDomainQuery<Blog>>(query => query.Expression.Compile()(new Blog { Owner = owner }))))
+                .Returns(blogs).Verifiable();
+      return repository;
+    }
+
+    /// <summary>
+    /// Gives the controller the request's route, with the logged user's name as its username.
+    /// </summary>
+    internal T requested_by_owner<T>(T controller) where T : Controller
+    {
+      var routeData = new RouteData();
+      routeData.Values["username"] = Principal.Identity.Name;
+      controller.ControllerContext = new System.Web.Mvc.ControllerContext { RouteData = routeData };
+      return controller;
+    }
   }
 
   public class with_user_logged_and_blog : with_user_logged
@@ -49,5 +76,13 @@ namespace Universum.Unit.Tests.Controllers
     /// </summary>
     public Mock<IRepository> RepositoryMock;
     public IRepository Repository;
+
+    protected override void EstablishContext()
+    {
+      base.EstablishContext();
+      var blog = new Blog { ID = Guid.NewGuid(), Owner = Principal.Identity.Name };
+      RepositoryMock = arrange_repository_to_return_values_on(blog.Owner, () => new[] { blog }.AsQueryable());
+      Repository = RepositoryMock.Object;
+    }
   }
 }

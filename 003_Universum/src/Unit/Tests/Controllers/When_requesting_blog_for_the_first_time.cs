@@ -6,7 +6,6 @@ using Universum.Infrastructure.Persistence;
 using Universum.Model.Domain.Blogs;
 using Universum.Model.Services.Blog;
 using Universum.Tests;
-using Universum.TestFramework.Extensions;
 using Universum.Views.Blogs;
 
 namespace Universum.Unit.Tests.Controllers
@@ -17,7 +16,7 @@ namespace Universum.Unit.Tests.Controllers
         /// <summary>
         /// Expected username; the Index model must report the name of the logged-in principal.
         /// </summary>
-        const String owner = "garvaza";
+        const String owner = "blogowner";
         public When_requesting_blog_for_the_first_time() { }
         /// <summary>
         /// Runs before each test so that every test gets fresh mocks.
@@ -33,7 +32,7 @@ namespace Universum.Unit.Tests.Controllers
         {
             // A real blog service over a mocked repository that returns no blogs for the owner.
             IBlogService blogs = new BlogServiceImpl(Repository);
-            var controller = new BlogsController(blogs, Principal);
+            var controller = requested_by_owner(new BlogsController(blogs, Principal));
          
             var result = (ViewResult)controller.Index();
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Web.Mvc;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -26,7 +27,7 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
       // Repository is never assigned in this hierarchy, so the service is built with a null
       // repository.
       var blogService = new BlogServiceImpl(Repository);
-      var blogsController = new BlogsController(blogService, Principal);
+      var blogsController = requested_by_owner(new BlogsController(blogService, Principal));
 
       var redirectResult = blogsController.Index();
 
@@ -42,20 +43,19 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
     public void should_show_the_first_RESULTS_PER_PAGE_blogArticles()
     {
       var blogService = new BlogServiceImpl(Repository);
-      var blogsController = new BlogsController(blogService, Principal);
+      var blogsController = requested_by_owner(new BlogsController(blogService, Principal));
 
-      // Page 0 is the first page, so StartIndex should be 0.
+      // Show makes the 1-based page number at least 1, so page 0 is shown as page 1.
       var showResult = blogsController.Show(0);
 
       showResult.should_be_of_type<ViewResult>();
       showResult.Cast<ViewResult>().ViewData.Model.should_not_be_null();
       showResult.Cast<ViewResult>().ViewData.Model.should_be_of_type<BlogShowViewModel>();
       var viewModel = showResult.Cast<ViewResult>().ViewData.Model.Cast<BlogShowViewModel>();
-      // Expects 0 articles in total, with the page size fixed at 10 and the page starting at index
-      // 0.
+      // Expects 0 articles in total, with the page size fixed at 10, on page 1.
       viewModel.ArticlesCount.should_be_equal_to(0);
       viewModel.ArticlesPerPage.should_be_equal_to(10);
-      viewModel.StartIndex.should_be_equal_to(0);
+      viewModel.StartIndex.should_be_equal_to(1);
     }
   }
 }

@@ -1,8 +1,6 @@
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Universum.Infrastructure.Persistence.Queries.Blog;
 using Universum.Model.Domain.Blogs;
-using Universum.TestFramework.Extensions;
-using Universum.TestFramework.Wrappers;
 using Universum.Unit.Tests;
 using System;
 using System.Linq;
@@ -39,7 +37,7 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
         public void should_create_pagination_for_specified_index()
         {
             IBlogService blogs = new BlogServiceImpl(Repository);
-            var controller = new BlogsController(blogs, Principal);
+            var controller = requested_by_owner(new BlogsController(blogs, Principal));
                         
             // Index 0 requests the first page.
             var actual = controller.Show(0);
@@ -52,9 +50,9 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
             rightActualObject.should_be_of_type<Universum.Views.Blogs.BlogShowViewModel>();
             var instance = rightActualObject.Cast<Universum.Views.Blogs.BlogShowViewModel>();
 
-            // 100 articles at 10 per page gives 10 pages, and page 0 starts at article 0.
+            // 100 articles at 10 per page gives 10 pages; Show makes the 1-based page number at least 1.
             instance.ArticlesPerPage.should_be_equal_to(10);
-            instance.StartIndex.should_be_equal_to(0);
+            instance.StartIndex.should_be_equal_to(1);
             instance.ArticlesCount.should_be_equal_to(100);
         }
     }

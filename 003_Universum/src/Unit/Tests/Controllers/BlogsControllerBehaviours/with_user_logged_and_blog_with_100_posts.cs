@@ -1,4 +1,8 @@
+using System;
+using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Moq;
+using Universum.Model.Domain;
 using Universum.Model.Services.Blog;
 using Universum.Tests;
 using Universum.Tests.Bootstrap;
@@ -17,6 +21,18 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
 
         public with_user_logged_and_blog_with_100_posts()
         {
+        }
+
+        protected override void EstablishContext()
+        {
+            base.EstablishContext();
+            var blog = new Blog { ID = Guid.NewGuid(), Owner = Principal.Identity.Name };
+            var articles = Enumerable.Range(0, 100)
+                .Select(index => new BlogArticle { ID = Guid.NewGuid(), BlogId = blog.ID, Publish = DateTime.Now.AddDays(-index) })
+                .ToList();
+            RepositoryMock = arrange_repository_to_return_values_on(blog.Owner, () => new[] { blog }.AsQueryable());
+            RepositoryMock.Setup(r => r.Query(It.IsAny<IDomainQuery<BlogArticle>>())).Returns(() => articles.AsQueryable()).Verifiable();
+            Repository = RepositoryMock.Object;
         }
     }
 }

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 
-namespace Universum.Domain.DomainQueries
+using Universum.Model.Domain;
+
+namespace Universum.Infrastructure.Persistence.Queries
 {
-	public class ResourcesByPaths : IDomainQuery<Resource>
+	public class ResourcesByPaths : IDomainQuery<Model.Domain.Resource>
 	{
 		public ResourcesByPaths(IList<string> paths)
 		{
@@ -14,9 +16,9 @@ namespace Universum.Domain.DomainQueries
 			Expression = resource => paths.Any(path => path.EndsWith(resource.Path));
 		}
 
-		#region IDomainQuery<Resource> Members
+		#region IDomainQuery<Model.Domain.Resource> Members
 
-		public Expression<Func<Resource, bool>> Expression { get; private set; }
+		public Expression<Func<Model.Domain.Resource, bool>> Expression { get; private set; }
 
 		#endregion
 	}

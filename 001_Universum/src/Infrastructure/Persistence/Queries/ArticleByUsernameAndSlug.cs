@@ -1,11 +1,13 @@
 using System;
 using System.Linq.Expressions;
 
-namespace Universum.Domain.DomainQueries
+using Universum.Model.Domain;
+
+namespace Universum.Infrastructure.Persistence.Queries
 {
-	public class ArticleBySlugAndUsername : IDomainQuery<Article>
+	public class ArticleByUsernameAndSlug : IDomainQuery<Article>
 	{
-		public ArticleBySlugAndUsername(string username, string slug)
+		public ArticleByUsernameAndSlug(string username, string slug)
 		{
 			// Both sub-queries are compiled and run for each article, so the article must match
 			// the user and the slug.

@@ -1,7 +1,9 @@
 using System;
 using System.Linq.Expressions;
 
-namespace Universum.Domain.DomainQueries
+using Universum.Model.Domain;
+
+namespace Universum.Infrastructure.Persistence.Queries
 {
 	public class ArticleBySlug : IDomainQuery<Article>
 	{

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Universum.Views.Blogs
+{
+    public class BlogShowAllViewModel
+    {
+        public List<string> UsersWithBlogs { get; set; }
+    }
+}
