@@ -24,7 +24,7 @@ namespace Universum.Model.Services
 
         public bool FileExists(string filePath)
         {
-            return File.Exists(filePath);
+            return File.Exists(to_complete_path(filePath));
         }
 
         public Stream GetStreamFor(string filePath)
@@ -109,7 +109,7 @@ namespace Universum.Model.Services
         public IList<string> GetAllFilesFor(string path)
         {
             var completePath = to_configured_path(path);
-            if (DirectoryExists(completePath))
+            if (Directory.Exists(completePath))
             {
                 return Directory.GetFiles(completePath).ToList();
             }
