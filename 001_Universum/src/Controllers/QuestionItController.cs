@@ -34,7 +34,7 @@ namespace Universum.Controllers
             return PartialView("DisplayUC", _Service.GetQuestionById(id));
         }
 
-        public ActionResult Index(int id)
+        public ActionResult Index(int id = 0)
         {
             if ("secretary" == this.CurrentUsername)
             {

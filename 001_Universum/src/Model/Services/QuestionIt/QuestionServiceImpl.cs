@@ -138,8 +138,8 @@ namespace Universum.Model.Services.QuestionIt
 
         public void MarkQuestionAsOffensive(Question question, string byUsername)
         {
-            question.Offensive = true;
             handle_offensive_question(question, byUsername);
+            question.Offensive = question.ConsideredOffensiveBy.Count > 0;
             _Repository.SaveOrUpdate(question);
         }
 
@@ -173,13 +173,13 @@ namespace Universum.Model.Services.QuestionIt
         }
 
         /// <summary>
-        /// Runs the same toggle as marking, so for a user without an entry this adds a flag entry
-        /// even though Offensive becomes false.
+        /// Takes back only this user's flag; the question stays offensive while others flag it.
         /// </summary>
         public void UnMarkQuestionAsOffensive(Question question, string byUsername)
         {
-            question.Offensive = false;
-            handle_offensive_question(question, byUsername);
+            if (question.ConsideredOffensiveBy != null && question.ConsideredOffensiveBy.Any(it => it.Username == byUsername))
+                handle_offensive_question(question, byUsername);
+            question.Offensive = question.ConsideredOffensiveBy != null && question.ConsideredOffensiveBy.Count > 0;
             _Repository.SaveOrUpdate(question);
         }
 
@@ -226,16 +226,15 @@ namespace Universum.Model.Services.QuestionIt
         }
 
         /// <summary>
-        /// The rating always goes up by one, even when the toggle removes this user's earlier vote;
-        /// an unknown id does nothing.
+        /// The rating moves by the vote added, or back by the vote the toggle takes back; an unknown
+        /// id does nothing.
         /// </summary>
         public void PlusRatingOnQuestion(Guid id, string byUsername)
         {
             var question = _Repository.Load<Question>(id);
             if (question != null)
             {
-                handle_voted_by(id, byUsername, question, 1);
-                question.Rating++;
+                question.Rating += handle_voted_by(id, byUsername, question, 1);
                 _Repository.SaveOrUpdate(question);
             }
         }
@@ -245,17 +244,17 @@ namespace Universum.Model.Services.QuestionIt
             var question = _Repository.Load<Question>(id);
             if (question != null)
             {
-                handle_voted_by(id, byUsername, question, -1);
-                question.Rating--;
+                question.Rating += handle_voted_by(id, byUsername, question, -1);
                 _Repository.SaveOrUpdate(question);
             }
         }
 
         /// <summary>
         /// Toggles one vote per user: with no vote by this user, one is added with the given
-        /// points; with a vote, every entry by this user is removed whatever its points.
+        /// points; with a vote, every entry by this user is removed whatever its points. Returns the
+        /// change to the rating.
         /// </summary>
-        static void handle_voted_by(Guid id, string byUsername, Question q, int points)
+        static int handle_voted_by(Guid id, string byUsername, Question q, int points)
         {
             if (q.VotedBy == null)
             {
@@ -270,13 +269,11 @@ namespace Universum.Model.Services.QuestionIt
                                       Username = byUsername,
                                       ID = Guid.NewGuid()
                                   });
+                return points;
             }
-            else
-            {
-                q.VotedBy.Where(it => it.Username == byUsername).
-                    ToList().
-                    ForEach(it => q.VotedBy.Remove(it));
-            }
+            var taken = q.VotedBy.Where(it => it.Username == byUsername).ToList();
+            taken.ForEach(it => q.VotedBy.Remove(it));
+            return -taken.Sum(it => it.Points);
         }
 
         /// <summary>
