@@ -200,6 +200,7 @@ namespace Universum.Controllers
                 return RedirectToAction<ClassesController>(c => c.EditOrCreateContent(id));
             }
 
+            create_page_group_elements(_PageGroupService.GetPageGroupById(newArticle.PageGroupId).ClassId, null);
             return View();
         }
 
