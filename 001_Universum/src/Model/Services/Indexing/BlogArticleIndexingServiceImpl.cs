@@ -161,8 +161,10 @@ namespace Universum.Model.Services.Indexing
                             CloseBuilder();
                         }
                     }
-                    
-                    results.Add(blogArticle);
+                    else
+                    {
+                        results.Add(blogArticle);
+                    }
                 }
             }
 
