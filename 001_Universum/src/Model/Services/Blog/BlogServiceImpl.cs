@@ -30,8 +30,7 @@ namespace Universum.Model.Services.Blog
         /// </summary>
         public Domain.Blogs.Blog GetBlogByOwner(string owner)
         {
-            var blogs = _Repository.Query<Domain.Blogs.Blog>(new BlogByOwner(owner));
-            return blogs == null ? null : blogs.FirstOrDefault();
+            return _Repository.Query<Domain.Blogs.Blog>(new BlogByOwner(owner)).FirstOrDefault();
         }
 
         /// <summary>
@@ -98,10 +97,7 @@ namespace Universum.Model.Services.Blog
         /// </summary>
         public List<Domain.Blogs.Blog> GetLatestBlogs(int p)
         {
-            var blogs = _Repository.Query<Domain.Blogs.Blog>();
-            if (blogs == null) return new List<Domain.Blogs.Blog>();
-
-            var all = blogs.ToList();
+            var all = _Repository.Query<Domain.Blogs.Blog>().ToList();
             all.Reverse();
             return all.Take(Math.Max(0, p)).ToList();
         }
@@ -111,11 +107,8 @@ namespace Universum.Model.Services.Blog
         /// </summary>
         public List<BlogArticle> GetLatestArticles(int p)
         {
-            var articles = _Repository.Query<BlogArticle>();
-            if (articles == null) return new List<BlogArticle>();
-
             var now = DateTime.Now;
-            return articles.ToList()
+            return _Repository.Query<BlogArticle>().ToList()
                 .Where(it => it.Publish <= now)
                 .OrderByDescending(it => it.Publish)
                 .Take(Math.Max(0, p))
@@ -127,10 +120,7 @@ namespace Universum.Model.Services.Blog
         /// </summary>
         public List<string> GetUsersWithBlogs()
         {
-            var blogs = _Repository.Query<Domain.Blogs.Blog>();
-            if (blogs == null) return new List<string>();
-
-            return blogs.ToList()
+            return _Repository.Query<Domain.Blogs.Blog>().ToList()
                 .Select(it => it.Owner)
                 .Where(it => !StringExtensions.IsNullOrEmpty(it))
                 .Distinct()
@@ -140,8 +130,7 @@ namespace Universum.Model.Services.Blog
 
         private IEnumerable<BlogArticle> ArticlesOf(Guid blogId)
         {
-            var articles = _Repository.Query<BlogArticle>(new BlogArticleByBlogId(blogId));
-            return articles == null ? Enumerable.Empty<BlogArticle>() : articles.ToList();
+            return _Repository.Query<BlogArticle>(new BlogArticleByBlogId(blogId)).ToList();
         }
 
         /// <summary>

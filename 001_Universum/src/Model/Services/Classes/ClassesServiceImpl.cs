@@ -68,8 +68,6 @@ namespace Universum.Model.Services.Classes
             {
                 var uncategorized = _PageGroupService.CreateNewPageGroup(save.ID);
                 uncategorized.Name = UNCATEGORIZED_PAGE_GROUP_NAME;
-                uncategorized.ParentGroupId = Guid.Empty;
-                uncategorized.Order = 0;
                 if (!save.Owner.IsNullOrEmpty()) uncategorized.Username = save.Owner;
                 _PageGroupService.SaveOrUpdate(uncategorized);
             }

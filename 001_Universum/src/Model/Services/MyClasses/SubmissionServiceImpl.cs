@@ -83,12 +83,6 @@ namespace Universum.Model.Services.MyClasses
 
             _FileService.WriteToDiskFrom(work, newPath);
             _Repository.SaveOrUpdate(stored);
-
-            submission.ID = stored.ID;
-            submission.Username = stored.Username;
-            submission.FileName = stored.FileName;
-            submission.ContentType = stored.ContentType;
-            submission.SubmittedAt = stored.SubmittedAt;
         }
 
         /// <summary>
