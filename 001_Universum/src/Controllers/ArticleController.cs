@@ -126,6 +126,7 @@ namespace Universum.Controllers
                 // The slug is rebuilt from the title, so an edited title gives the article a new
                 // address.
                 article.Slug = SlugService.CreateSlugFrom(article.Title);
+                if (!ValidateArticle(article).IsValid) return View();
                 Repository.SaveOrUpdate(article);
                 return this.RedirectToAction<ArticleController>(_ => _.Index());
             }

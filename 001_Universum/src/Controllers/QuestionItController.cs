@@ -76,8 +76,11 @@ namespace Universum.Controllers
                 q.Slug = _SlugService.CreateSlugFrom(question.Title);
                 q.Title = question.Title;
                 q.Text = question.Text;
-                _Service.SaveOrUpdate(q);
-                return RedirectToAction<QuestionItController>(x => x.Index(0));
+                if (ValidateArticle(q).IsValid)
+                {
+                    _Service.SaveOrUpdate(q);
+                    return RedirectToAction<QuestionItController>(x => x.Index(0));
+                }
             }
             return View();
         }

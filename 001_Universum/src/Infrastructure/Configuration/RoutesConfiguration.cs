@@ -29,7 +29,7 @@ namespace Universum.Infrastructure.Configuration
             routes.MapRoute(RoutesConfiguration.DefinedRoutes.Account.ToString(), "Account/{action}/{id}", new { controller = "Account", action = "LogOn", id = "" });
             // Must come before UserPath, which would otherwise match "{username}/Resource/..."
             // with Resource as a controller.
-            routes.MapRoute(RoutesConfiguration.DefinedRoutes.ResourceManager.ToString(), "{username}/Resource/{action}/{path}/{file}", new { username = "anonymous", controller = "Resource", action = "Index", path = "", file = "" });
+            routes.MapRoute(RoutesConfiguration.DefinedRoutes.ResourceManager.ToString(), "{username}/Resource/{action}/{*path}", new { username = "anonymous", controller = "Resource", action = "Index", path = "" });
             // The most general route comes last; a missing username defaults to "anonymous".
             routes.MapRoute(RoutesConfiguration.DefinedRoutes.UserPath.ToString(), "{username}/{controller}/{action}/{id}", new { username = "anonymous", controller = "Home", action = "Index", id = "" });
         } 

@@ -5,18 +5,18 @@
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <h2>Resources <%= Html.Encode(Model.UserPath) %></h2>
     <p>
-        <% if (!string.IsNullOrEmpty(Model.UserPath)) { %><a href="<%= Url.Action("Index", "Resource", new { username = Model.Username, path = "" }) %>">Up</a> | <% } %>
+        <% if (!string.IsNullOrEmpty(Model.UserPath)) { %><a href="<%= Url.Action("Index", "Resource", new { username = Model.Username, path = Model.UserPath.Substring(0, Math.Max(0, Model.UserPath.LastIndexOf('/'))) }) %>">Up</a> | <% } %>
         <a href="<%= Url.Action("Browse", "Resource", new { username = Model.Username, path = Model.UserPath }) %>">Browse images</a> |
         <a href="<%= Url.Action("CreateFile", "Resource", new { username = Model.Username, path = Model.UserPath }) %>">Upload a file</a>
     </p>
     <h3>Folders</h3>
     <ul>
-    <% foreach (var directory in Model.Directories) { %>
+    <% foreach (var directory in Model.Directories) { var folder = string.IsNullOrEmpty(Model.UserPath) ? directory : Model.UserPath + "/" + directory; %>
         <li>
             <img src="<%= new ContentDirectoryService(ConstantIdentifiers.folder_icon).Path %>" alt="folder" />
-            <a href="<%= Url.Action("Index", "Resource", new { username = Model.Username, path = directory }) %>"><%= Html.Encode(directory) %></a>
+            <a href="<%= Url.Action("Index", "Resource", new { username = Model.Username, path = folder }) %>"><%= Html.Encode(directory) %></a>
             <form action="<%= Url.Action("DeleteFolder", "Resource", new { username = Model.Username }) %>" method="post">
-                <input type="hidden" name="path" value="<%= Html.Encode(directory) %>" /> <input type="submit" value="Delete folder" />
+                <input type="hidden" name="path" value="<%= Html.Encode(folder) %>" /> <input type="submit" value="Delete folder" />
             </form>
         </li>
     <% } %>

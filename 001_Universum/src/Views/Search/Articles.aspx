@@ -4,7 +4,7 @@
     <h2>Teacher articles found</h2>
     <ul>
     <% foreach (var article in Model) { %>
-        <li><a href="<%= Url.Action("Article", "Classes", new { username = article.Username, id = article.Slug }) %>"><%= Html.Encode(article.Title) %></a></li>
+        <li><a href="<%= Page.User.IsInRole("Student") ? Url.Action("Article", "MyClasses", new { username = Page.User.Identity.Name, id = article.Slug }) : Url.Action("Article", "Classes", new { username = article.Username, id = article.Slug }) %>"><%= Html.Encode(article.Title) %></a></li>
     <% } %>
     </ul>
     <p><%= Html.ActionLink("Search again", "Index", "Search") %></p>

@@ -74,11 +74,18 @@ namespace Universum.Model.Services.Indexing
         }
 
         /// <summary>
-        /// Opens a new IndexSearcher on every call and never closes it.
+        /// Opens a new IndexSearcher on every call and never closes it. Before anything is indexed,
+        /// it searches an empty index in memory.
         /// </summary>
         public Hits Find(Query luceneQuery, Filter filter)
         {
-            IndexSearcher searcher = new IndexSearcher(_IndexDirectory);
+            Directory directory = _IndexDirectory;
+            if (!IndexReader.IndexExists(directory))
+            {
+                directory = new RAMDirectory();
+                new IndexWriter(directory, new StandardAnalyzer(), true).Close();
+            }
+            IndexSearcher searcher = new IndexSearcher(directory);
             if (filter != null)
             {
                 return searcher.Search(luceneQuery, filter);

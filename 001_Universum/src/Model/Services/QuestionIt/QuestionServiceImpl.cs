@@ -34,14 +34,10 @@ namespace Universum.Model.Services.QuestionIt
             return Math.Max(0, result);
         }
 
-        /// <summary>
-        /// Paging happens in the repository before sorting, so the newest-first order holds within
-        /// one page only, not across pages.
-        /// </summary>
         public IList<Question> GetQuestionsFor(int pageIndex, int resultsPerPage)
         {
-            var result = _Repository.QueryPaged<Question>(pageIndex, resultsPerPage);
-            return result.OrderByDescending(it => it.Created).ToList();
+            return _Repository.Query<Question>().OrderByDescending(it => it.Created)
+                .Skip(pageIndex * resultsPerPage).Take(resultsPerPage).ToList();
         }
 
         public IList<QuestionReply> GetRepliesFor(Guid guid)

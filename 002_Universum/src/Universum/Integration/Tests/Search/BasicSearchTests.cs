@@ -120,6 +120,12 @@ Imediat dupa instalare, Joomla! se descurca de minune cu administrarea continutu
             Assert.AreEqual(4, found.Length());
         }
 
+        [TestMethod]
+        public void ShouldFindNothingInAFolderWhereNothingWasIndexedYet() {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Assert.AreEqual(0, new LuceneSearchIndex(folder).Find("Joomla").Length());
+        }
+
         private LuceneSearchIndex GetSearcher() {
             return new LuceneSearchIndex(_InMemoryDirectory);
         }

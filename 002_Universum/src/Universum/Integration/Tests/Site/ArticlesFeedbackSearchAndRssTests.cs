@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using System.Xml.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using StructureMap;
+using Universum.Infrastructure.Persistence;
 using Universum.Controllers;
 using Universum.Model.Domain;
 using Universum.Model.Domain.Feedbacks;
@@ -32,6 +33,21 @@ namespace Universum.Integration.Tests.Site {
             titles_of(name).should_be_equal_to("Second notes");
 
             controller_for<ArticleController>(name).Remove("Second-notes");
+            titles_of(name).should_be_equal_to("");
+        }
+
+        [TestMethod]
+        public void a_question_or_an_article_with_an_empty_title_is_shown_again_and_not_stored() {
+            var name = new_username();
+            var questions = controller_for<QuestionItController>(name);
+            questions.Create(new Question { Title = "", Text = "text" }).should_be_of_type<ViewResult>();
+            questions.ModelState["Title"].Errors.Single().ErrorMessage.should_be_equal_to("Title property cannot be null or empty");
+            var form = new FormCollection { { "Title", "" }, { "Text", "text" }, { "Publish", DateTime.Now.ToString() }, { "Created", DateTime.Now.ToString() } };
+            var articles = controller_for<ArticleController>(name);
+            articles.ValueProvider = form.ToValueProvider();
+            articles.Create(form).should_be_of_type<ViewResult>();
+
+            ObjectFactory.GetInstance<IRepository>().Query<Question>().Any(it => it.Username == name).should_be_equal_to(false);
             titles_of(name).should_be_equal_to("");
         }
 

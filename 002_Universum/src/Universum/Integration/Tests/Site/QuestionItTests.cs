@@ -65,6 +65,14 @@ namespace Universum.Integration.Tests.Site {
         }
 
         [TestMethod]
+        public void a_question_just_asked_is_first_on_the_first_page_of_eleven_or_more() {
+            var asker = new_username(true);
+            Question newest = null;
+            for (var i = 0; i < 11; i++) newest = ask(asker);
+            list(as_(asker).Index(0)).First().ID.should_be_equal_to(newest.ID);
+        }
+
+        [TestMethod]
         public void only_the_owner_edits_or_removes_a_question_or_reply_and_the_index_follows() {
             var asker = new_username(true);
             var replier = new_username();

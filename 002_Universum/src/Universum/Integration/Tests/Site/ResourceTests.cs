@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Routing;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Moq;
 using StructureMap;
@@ -81,6 +82,21 @@ namespace Universum.Integration.Tests.Site {
             folder_of(name, "Course-notes").FileTypes.Count.should_be_equal_to(0);
             controller_for<ResourceController>(name).DeleteFolder("Course-notes");
             folder_of(name, "").Directories.Count.should_be_equal_to(0);
+        }
+
+        [TestMethod]
+        public void a_file_uploaded_into_a_folder_inside_a_folder_is_listed_at_the_path_its_address_carries() {
+            var name = new_username();
+            controller_for<ResourceController>(name).CreateFolder("Lecture Notes", "");
+            controller_for<ResourceController>(name).CreateFolder("week 1", "Lecture-Notes");
+            controller_for<ResourceController>(name).CreateFile(upload("dot.gif", "image/gif", gif), "Lecture-Notes/week-1").should_be_of_type<RedirectToRouteResult>();
+
+            var routes = new RouteCollection();
+            RoutesConfiguration.InitializeRoutes(routes);
+            var request = new Mock<HttpContextBase>();
+            request.SetupGet(it => it.Request.AppRelativeCurrentExecutionFilePath).Returns("~/" + name + "/Resource/Index/Lecture-Notes/week-1");
+            var path = (string)routes.GetRouteData(request.Object).Values["path"];
+            folder_of(name, path).FileTypes["image/gif"].Single().FileName.should_be_equal_to("dot.gif");
         }
 
         [TestMethod]
