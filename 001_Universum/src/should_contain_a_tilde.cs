@@ -12,8 +12,7 @@ namespace Universum
         {
             if (!values.ContainsKey("username")) return false;
             string value = values["username"].ToString();
-            // An empty username throws here rather than failing the match.
-            return value[0].Equals('~');
+            return value.Length > 0 && value[0].Equals('~');
         }
     }
 }

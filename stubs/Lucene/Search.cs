@@ -84,12 +84,13 @@ namespace Lucene.Net.Search
 
     public class IndexSearcher
     {
-        private readonly Directory _directory;
+        private readonly Ln.Index.DirectoryReader _reader;
 
+        /// <summary>Opens a reader on the index as last committed; Close releases it.</summary>
         public IndexSearcher(Directory directory)
         {
             if (directory == null) throw new ArgumentNullException(nameof(directory));
-            _directory = directory;
+            _reader = Ln.Index.DirectoryReader.Open(directory.Inner);
         }
 
         public Hits Search(Query query)
@@ -97,19 +98,21 @@ namespace Lucene.Net.Search
             return Search(query, null);
         }
 
-        /// <summary>All matches, best first; each search reads the index as last committed.</summary>
+        /// <summary>All matches, best first.</summary>
         public Hits Search(Query query, Filter filter)
         {
             if (query == null) throw new ArgumentNullException(nameof(query));
-            using (Ln.Index.DirectoryReader reader = Ln.Index.DirectoryReader.Open(_directory.Inner))
-            {
-                var searcher = new Ln.Search.IndexSearcher(reader);
-                Ln.Search.TopDocs top = searcher.Search(query.Inner, filter == null ? null : filter.Inner, Math.Max(1, reader.MaxDoc));
-                var documents = new List<Document>(top.ScoreDocs.Length);
-                foreach (Ln.Search.ScoreDoc hit in top.ScoreDocs)
-                    documents.Add(Document.FromLucene(searcher.Doc(hit.Doc)));
-                return new Hits(documents);
-            }
+            var searcher = new Ln.Search.IndexSearcher(_reader);
+            Ln.Search.TopDocs top = searcher.Search(query.Inner, filter == null ? null : filter.Inner, Math.Max(1, _reader.MaxDoc));
+            var documents = new List<Document>(top.ScoreDocs.Length);
+            foreach (Ln.Search.ScoreDoc hit in top.ScoreDocs)
+                documents.Add(Document.FromLucene(searcher.Doc(hit.Doc)));
+            return new Hits(documents);
+        }
+
+        public void Close()
+        {
+            _reader.Dispose();
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
 using StructureMap;
@@ -12,8 +13,8 @@ namespace Universum.Config
 			Type type = GetControllerType(context, controllerName);
 			if (type == null)
 			{
-				// Returns null when no controller type matches the name.
-				return null;
+				// No controller type matches the name: the page is not found.
+				throw new HttpException(404, "No controller is named " + controllerName);
 			}
 
 			// Controllers are built by StructureMap so their constructor dependencies get

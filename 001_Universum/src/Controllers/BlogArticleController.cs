@@ -140,6 +140,7 @@ namespace Universum.Controllers
         public ActionResult Show(string id)
         {
             BlogArticle article = _Service.GetArticleBySlug(id);
+            if (article == null) return RedirectToAction<ErrorController>(it => it.FileNotFound());
 
             BlogArticleShowViewModel showViewModel = new BlogArticleShowViewModel();
 

@@ -41,6 +41,7 @@ namespace Universum.Controllers
             
             model.Username = CurrentUsername;
             model.Blog = _Service.GetBlogByOwner(UsernameInRequest);
+            if (model.Blog.IsNull()) return RedirectToAction<BlogsController>(c => c.Index());
             model.ArticlesCount = Math.Max(0, _Service.GetBlogArticlesCountFor(model.Blog.ID));
             model.StartIndex = Math.Max(id, 1);
             model.ArticlesPerPage = 10;
@@ -104,6 +105,7 @@ namespace Universum.Controllers
         public ActionResult Save([Bind(Exclude = "id, owner")]Blog blog)
         {
             var serverSide = _Service.GetBlogByOwner(CurrentUsername);
+            if (serverSide.IsNull()) return RedirectToAction<BlogsController>(c => c.Index());
             serverSide.Description = blog.Description;
             serverSide.Name = blog.Name;
             _Service.SaveOrUpdate(serverSide);

@@ -95,6 +95,8 @@ namespace Universum.Controllers
             {
                 var output = _ClassesService.GetClassById(@class.ID);
 
+                if (output == null || output.Owner != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
+
                 output.Name = @class.Name;
                 output.Description = @class.Description;
                 output.IsActive = @class.IsActive;
@@ -229,7 +231,7 @@ namespace Universum.Controllers
         {
             var entity = _PageArticleService.GetArticleById(new Guid(values[MemberUtil<PageArticle>.MemberName(m => m.ID)]));
 
-            if (entity == null) return RedirectToAction<ClassesController>(c => c.Index());
+            if (entity == null || entity.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
 
             TryUpdateModel(entity, new[] {
                 MemberUtil<PageArticle>.MemberName(m => m.ID),
@@ -285,16 +287,20 @@ namespace Universum.Controllers
             return View();
         }
 
+        [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult LevelDownPageGroup(Guid pageGroupID)
         {
             var pageGroup = _PageGroupService.GetPageGroupById(pageGroupID);
+            if (pageGroup == null || pageGroup.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
             _PageGroupService.LevelDown(pageGroup);
             return RedirectToAction<ClassesController>(c => c.EditOrCreateContent(pageGroup.ClassId));
         }
 
+        [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult LevelUpPageGroup(Guid pageGroupID)
         {
             var pageGroup = _PageGroupService.GetPageGroupById(pageGroupID);
+            if (pageGroup == null || pageGroup.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
             _PageGroupService.LevelUp(pageGroup);
             return RedirectToAction<ClassesController>(c => c.EditOrCreateContent(pageGroup.ClassId));
         }
@@ -316,6 +322,11 @@ namespace Universum.Controllers
 
                 return RedirectToAction<ClassesController>(c => c.EditOrCreateContent(newPageGroup.ClassId));
             }
+
+            ViewData.Add("classId", newPageGroup.ClassId);
+            var pageGroups = _PageGroupService.GetPageGroupsByClassId(newPageGroup.ClassId);
+            pageGroups.Add(new PageGroup { ID = Guid.Empty, Name = "- Top level -" });
+            ViewData.Add("pageGroups", pageGroups.ToSelectListItems("- Top level -"));
             return View();
         }
 
@@ -337,6 +348,8 @@ namespace Universum.Controllers
         public ActionResult UpdatePageGroup(FormCollection values)
         {
             var newPageGroup = _PageGroupService.GetPageGroupById(new Guid(values[MemberUtil<PageGroup>.MemberName(m => m.ID)]));
+
+            if (newPageGroup == null || newPageGroup.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
 
             TryUpdateModel(newPageGroup, new[] {
                 MemberUtil<PageGroup>.MemberName(m => m.Name),
@@ -402,6 +415,8 @@ namespace Universum.Controllers
 
             var pageGroup = _PageGroupService.GetPageGroupById(newArticle.PageGroupId);
 
+            if (pageGroup == null) return RedirectToAction<ClassesController>(c => c.Index());
+
             var classID = pageGroup.ClassId;
             var className = _ClassesService.GetClassById(classID).Name;
 
@@ -424,6 +439,7 @@ namespace Universum.Controllers
             ClassesLabWorkViewModel model = new ClassesLabWorkViewModel();
 
             model.LabWork = _LabWorkArticleService.GetLabWorkBySlug(id);
+            if (model.LabWork == null) return RedirectToAction<ClassesController>(c => c.Index());
             model.Submissions = _SubmissionService.GetSubmisionsByLabWorkId(model.LabWork.ID);
 
             ViewData.Model = model;
@@ -450,7 +466,7 @@ namespace Universum.Controllers
         {
             var entity = _LabWorkArticleService.GetLabWorkArticleById(new Guid(values[MemberUtil<PageArticle>.MemberName(m => m.ID)]));
 
-            if (entity == null) return RedirectToAction<ClassesController>(c => c.Index());
+            if (entity == null || entity.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
 
             TryUpdateModel(entity, new[] {
                 MemberUtil<LabWorkArticle>.MemberName(m => m.ID),

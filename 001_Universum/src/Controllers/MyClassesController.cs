@@ -107,12 +107,16 @@ namespace Universum.Controllers
             return this.RedirectToAction(it => it.Index());
         }
 
+        [Authorize(Roles="Student")]
         public ActionResult Lab(string id)
         {
             MyClassesLabViewModel viewModel = new MyClassesLabViewModel();
             viewModel.Lab = _LabWorkArticleService.GetLabWorkBySlug(id);
+            if (viewModel.Lab == null) return this.RedirectToAction(it => it.Index());
             viewModel.Submission = _SubmissionService.CreateNewSubmissionOrGetBy(viewModel.Lab.ID, User.Identity.Name);
             viewModel.Class = _ClassesService.GetClassById(_PageGroupService.GetPageGroupById(viewModel.Lab.PageGroupId).ClassId);
+
+            if (_SignupService.SignedForClasses().Contains(viewModel.Class).IsFalse()) return this.RedirectToAction(it => it.Index());
 
             ViewData.Model = viewModel;
             return View();

@@ -96,6 +96,7 @@ namespace Universum.Controllers
                 reply.Publish = reply.Created = DateTime.Now;
                 _Service.SaveOrUpdateReply(reply);
             }
+            if (question == null) return RedirectToAction<QuestionItController>(x => x.Index(0));
             return RedirectToAction<QuestionItController>(x => x.Show(question.Slug));
         }
 

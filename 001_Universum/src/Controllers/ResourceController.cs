@@ -127,7 +127,7 @@ namespace Universum.Controllers
                 resource.ContentType = resourceFile.ContentType ?? contentTypeFrom.Invoke(resourceFile.FileName);
                 resource.ID = System.Guid.NewGuid();
                 resource.Owner = User.Identity.Name;
-                resource.Path = Path.Combine(CurrentUsername, Path.Combine(toFolder, Path.GetFileName(resourceFile.FileName)));
+                resource.Path = Path.Combine(CurrentUsername, Path.Combine(toFolder ?? "", Path.GetFileName(resourceFile.FileName)));
                 resource.FileName = resourceFile.FileName;
                 resource.ContentLength = resourceFile.ContentLength;
                 if (resource.ContentType.IsNullOrEmpty()) throw new ApplicationException("No content type found");
@@ -197,8 +197,12 @@ namespace Universum.Controllers
                 FileService.WriteDirectory(newFolderName, path);
                 return this.RedirectToAction<ResourceController>(invokeAction => invokeAction.Index(path));
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                ModelState.AddModelError("newFolderName", e.Message);
+                ResourceViewModel resourceModel = new ResourceViewModel();
+                provide_model_with_default_information(path, resourceModel);
+                this.ViewData.Model = resourceModel;
                 return View();
             }
         }
@@ -216,8 +220,11 @@ namespace Universum.Controllers
             
             Guid resourceId = new Guid(id);
             Resource resource = Repository.Load<Resource>(resourceId);
-            FileService.DeleteFile(resource.Path);
-            Repository.Remove(resource);
+            if (resource != null && resource.Owner == User.Identity.Name)
+            {
+                FileService.DeleteFile(resource.Path);
+                Repository.Remove(resource);
+            }
             
             return this.RedirectToAction<ResourceController>(to => to.Index(folderPath));
         }

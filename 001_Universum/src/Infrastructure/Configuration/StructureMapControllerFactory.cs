@@ -11,9 +11,8 @@ namespace Universum.Infrastructure.Configuration
 
 {
             var controllerType = base.GetControllerType(context, controllerName);
-            // An unknown controller name yields null instead of asking the container for a null
-            // type.
-            if (controllerType == null) return null;
+            // An unknown controller name is a page not found, not a request for a null type.
+            if (controllerType == null) throw new System.Web.HttpException(404, "No controller is named " + controllerName);
             return ObjectFactory.GetInstance(controllerType) as IController;
         }
     }

@@ -23,7 +23,7 @@ namespace Universum.Infrastructure.Security {
         }
 
         public AccountMembershipService(MembershipProvider provider) {
-            _provider = provider;
+            _provider = provider ?? Membership.Provider;
         }
 
         public int MinPasswordLength {

@@ -2,6 +2,8 @@
 
 using System;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Web.Configuration;
 using System.Web.Security;
 using Universum.Infrastructure.Persistence;
 using Universum.Infrastructure.Persistence.Queries;
@@ -40,15 +42,16 @@ namespace Universum.Infrastructure.Security
             var usersCount = _repository.Query<User>().Count();
             if (usersCount == 0)
             {
-                CreateUser("secretary", "DEFAULT_PASSWORD_PLACEHOLDER", "secretary@localhost.lo");
+                CreateUser("secretary", WebConfigurationManager.AppSettings["SecretaryPassword"], "secretary@localhost.lo");
             }
 
-            return _repository.Query(new UserWithUsernameAndPassword(userName, password)).SingleOrDefault() != null;
+            var user = _repository.Query(new UserWithUsername(userName)).SingleOrDefault();
+            return user != null && password_matches(user.Password, password);
         }
 
         public MembershipCreateStatus CreateUser(string userName, string password, string email)
         {
-            var user = new User {Username = userName, Password = password, ID = Guid.NewGuid(), Email = email};
+            var user = new User {Username = userName, Password = hash_of(password, new_salt()), ID = Guid.NewGuid(), Email = email};
 
             if (email_is_already_registered(email)) return MembershipCreateStatus.DuplicateEmail;
             if (email_is_not_valid(email)) return MembershipCreateStatus.InvalidEmail;
@@ -99,11 +102,36 @@ namespace Universum.Infrastructure.Security
 
             if (user == null) return false;
 
-            if (user.Password.Equals(oldPassword).IsFalse()) return false;
+            if (password_matches(user.Password, oldPassword).IsFalse()) return false;
 
-            user.Password = newPassword;
+            user.Password = hash_of(newPassword, new_salt());
             _repository.SaveOrUpdate(user);
             return true;
+        }
+
+        /// <summary>
+        /// A password is stored as its salt and its PBKDF2 hash, both in base 64: "salt:hash".
+        /// </summary>
+        private static string hash_of(string password, string salt)
+        {
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, Convert.FromBase64String(salt), 10000))
+                return salt + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+        }
+
+        private static string new_salt()
+        {
+            var salt = new byte[16];
+            using (var random = RandomNumberGenerator.Create()) random.GetBytes(salt);
+            return Convert.ToBase64String(salt);
+        }
+
+        /// <summary>
+        /// An account stored before passwords were hashed keeps its plain password until it is changed.
+        /// </summary>
+        private static bool password_matches(string stored, string password)
+        {
+            var salt = stored.Split(':')[0];
+            return stored == (salt == stored ? password : hash_of(password, salt));
         }
 
         #endregion

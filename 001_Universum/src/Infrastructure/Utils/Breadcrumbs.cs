@@ -70,8 +70,8 @@ namespace Universum.Infrastructure.Utils
             var @class = ObjectFactory.GetInstance<IClassesService>().GetClassById(pageGroup.ClassId);
 
             _Builder.Append("<span> &gt; </span>");
-            // Unlike Class, no fallback is given here for a missing name.
-            _Builder.Append(_Html.UserActionLink<ClassesController>(c => c.EditOrCreateContent(@class.ID), @class.Name));
+            // As in Class, a class without a name is shown as "Unnamed class".
+            _Builder.Append(_Html.UserActionLink<ClassesController>(c => c.EditOrCreateContent(@class.ID), @class.Name ?? "Unnamed class"));
 
             return this;
         }

@@ -75,8 +75,9 @@ namespace Universum.Infrastructure.Utils
                     below = pageCount - numberOfPagesToShow;
                 }
 
-                start = below;
-                end = above;
+                // A window that would leave out only the first or the last pages reaches them too.
+                start = below > 3 ? below : 1;
+                end = above < (pageCount - 3) ? above : pageCount;
             }
 
 

@@ -39,8 +39,8 @@ namespace Universum.Model.Services
             var wholeHours = (hours > 0) ? HOUR.Pluralize(hours) : null;
             var wholeMinutes = (minutes > 0) ? MINUTE.Pluralize(minutes) : "less than a minute ";
 
-            if (wholeWeeks != null) return wholeWeeks + " and " + wholeDays;
-            if (wholeDays != null) return wholeDays + " and " + wholeHours;
+            if (wholeWeeks != null) return wholeDays == null ? wholeWeeks : wholeWeeks + " and " + wholeDays;
+            if (wholeDays != null) return wholeHours == null ? wholeDays : wholeDays + " and " + wholeHours;
             if (wholeHours != null) return wholeHours + " and " + wholeMinutes;
             return wholeMinutes;
         }

@@ -41,8 +41,8 @@ namespace Universum.Model.Services
                                             new XElement("name", "Universum"),
                                             new XElement("user", _Principal.Identity.Name),
 
-                                            new XElement("pubDate", DateTime.Now.ToUniversalTime()),
-                                            new XElement("lastBuildDate", DateTime.Now.ToUniversalTime()),
+                                            new XElement("pubDate", DateTime.Now.ToUniversalTime().ToString("r")),
+                                            new XElement("lastBuildDate", DateTime.Now.ToUniversalTime().ToString("r")),
 
                                             new XElement("webMaster", "webmaster@universum.example")
                                         )

@@ -2,8 +2,8 @@
 <ul>
 <% foreach (var node in Model) { var group = node.PageGroup; %>
     <li><b><%= Html.Encode(group.Name) %></b>
-        <%= Html.UserActionLink<ClassesController>(c => c.LevelUpPageGroup(group.ID), "up") %>
-        <%= Html.UserActionLink<ClassesController>(c => c.LevelDownPageGroup(group.ID), "down") %>
+        <% using (Html.BeginForm("LevelUpPageGroup", "Classes", new { pageGroupID = group.ID })) { %><input type="submit" value="up" /><% } %>
+        <% using (Html.BeginForm("LevelDownPageGroup", "Classes", new { pageGroupID = group.ID })) { %><input type="submit" value="down" /><% } %>
         <%= Html.UserActionLink<ClassesController>(c => c.EditPageGroup(group.ID), "edit") %>
         <% using (Html.BeginForm("RemovePageGroup", "Classes", new { id = group.ID })) { %><input type="submit" value="Remove group" /><% } %>
         <ul>

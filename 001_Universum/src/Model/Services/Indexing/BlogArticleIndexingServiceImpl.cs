@@ -55,8 +55,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.AddDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.AddDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -104,8 +110,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.RemoveDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.RemoveDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -114,8 +126,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.UpdateDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.UpdateDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -181,9 +199,15 @@ namespace Universum.Model.Services.Indexing
                 IQueryable<BlogArticle> blogArticles = _Repository.Query<BlogArticle>();
 
                 _IndexBuilder = new LuceneIndexBuilder(ConstantIdentifiers.LUCENE_INDEXING_FOLDER_BLOG, true);
-                // ToList materialises the whole query before indexing begins.
-                blogArticles.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
-                _IndexBuilder.Dispose();
+                try
+                {
+                    // ToList materialises the whole query before indexing begins.
+                    blogArticles.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
+                }
+                finally
+                {
+                    _IndexBuilder.Dispose();
+                }
             }
         }
 

@@ -67,11 +67,14 @@ namespace Universum.Model.Services.Indexing
 
         void Close()
         {
-            if (!IsClosed && _IndexWriter != null)
+            if (!IsClosed)
             {
-                _IndexWriter.Flush(true, true);
-                _IndexWriter.Optimize();
-                _IndexWriter.Close();
+                if (_IndexWriter != null)
+                {
+                    _IndexWriter.Flush(true, true);
+                    _IndexWriter.Optimize();
+                    _IndexWriter.Close();
+                }
                 _IndexDirectory.Close();
                 IsClosed = true;
             }

@@ -74,8 +74,8 @@ namespace Universum.Model.Services.Indexing
         }
 
         /// <summary>
-        /// Opens a new IndexSearcher on every call and never closes it. Before anything is indexed,
-        /// it searches an empty index in memory.
+        /// Opens a new IndexSearcher on every call and closes it once the hits are read. Before
+        /// anything is indexed, it searches an empty index in memory.
         /// </summary>
         public Hits Find(Query luceneQuery, Filter filter)
         {
@@ -86,12 +86,19 @@ namespace Universum.Model.Services.Indexing
                 new IndexWriter(directory, new StandardAnalyzer(), true).Close();
             }
             IndexSearcher searcher = new IndexSearcher(directory);
-            if (filter != null)
+            try
             {
-                return searcher.Search(luceneQuery, filter);
+                if (filter != null)
+                {
+                    return searcher.Search(luceneQuery, filter);
+                }
+                else
+                    return searcher.Search(luceneQuery);
             }
-            else
-                return searcher.Search(luceneQuery);
+            finally
+            {
+                searcher.Close();
+            }
         }
 
         /// <summary>

@@ -75,8 +75,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.AddDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.AddDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -85,8 +91,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.RemoveDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.RemoveDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -95,8 +107,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.UpdateDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.UpdateDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -152,7 +170,12 @@ namespace Universum.Model.Services.Indexing
                         // check keeps a question from appearing twice when it matches both as
                         // itself and through a reply, and that too can shorten a page.
                         if (answer.Cast<Question>().IsNotNull())
-                            results.Add(answer.Cast<Question>());
+                        {
+                            if (!results.Contains(answer.Cast<Question>()))
+                            {
+                                results.Add(answer.Cast<Question>());
+                            }
+                        }
                         else
                         {
                             var question = _Repository.Load<Question>(answer.Cast<QuestionReply>().QuestionId);
@@ -177,8 +200,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.AddDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.AddDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -187,8 +216,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.RemoveDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.RemoveDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -197,8 +232,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.UpdateDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.UpdateDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -260,10 +301,16 @@ namespace Universum.Model.Services.Indexing
                     Directory.Delete(ConstantIdentifiers.LUCENE_INDEXING_FOLDER_QUESTION, true);
                 var questions = _Repository.Query<Question>();
                 _IndexBuilder = new LuceneIndexBuilder(ConstantIdentifiers.LUCENE_INDEXING_FOLDER_QUESTION, true);
-                questions.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
-                var answers = _Repository.Query<QuestionReply>();
-                answers.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
-                _IndexBuilder.Dispose();
+                try
+                {
+                    questions.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
+                    var answers = _Repository.Query<QuestionReply>();
+                    answers.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
+                }
+                finally
+                {
+                    _IndexBuilder.Dispose();
+                }
             }
         }
         

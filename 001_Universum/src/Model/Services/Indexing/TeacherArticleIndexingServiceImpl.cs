@@ -56,8 +56,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.AddDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.AddDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -106,8 +112,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.RemoveDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.RemoveDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -116,8 +128,14 @@ namespace Universum.Model.Services.Indexing
             lock (lock_object)
             {
                 StartBuilder();
-                _IndexBuilder.UpdateDocument(GetDocument(entity));
-                CloseBuilder();
+                try
+                {
+                    _IndexBuilder.UpdateDocument(GetDocument(entity));
+                }
+                finally
+                {
+                    CloseBuilder();
+                }
             }
         }
 
@@ -177,9 +195,15 @@ namespace Universum.Model.Services.Indexing
                 IQueryable<PageArticle> articles = _Repository.Query<PageArticle>();
 
                 _IndexBuilder = new LuceneIndexBuilder(ConstantIdentifiers.LUCENE_INDEXING_FOLDER_TEACHER_ARTICLE, true);
-                // ToList materialises the whole query before indexing begins.
-                articles.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
-                _IndexBuilder.Dispose();
+                try
+                {
+                    // ToList materialises the whole query before indexing begins.
+                    articles.ToList().ForEach(it => _IndexBuilder.AddDocument(GetDocument(it)));
+                }
+                finally
+                {
+                    _IndexBuilder.Dispose();
+                }
             }
         }
 

@@ -60,8 +60,8 @@ namespace Universum.Model.Services.Personals
         }
 
         /// <summary>
-        /// Metadata from the uploaded file is copied only when no resource exists yet; an existing
-        /// resource is saved again with its previous length, type and file name.
+        /// The resource takes the length, type and file name of the uploaded file, whether it is
+        /// new or replaces an earlier picture.
         /// </summary>
         public Resource SaveOrUpdateUserPicture(HttpPostedFileBase newPicture)
         {
@@ -81,6 +81,12 @@ namespace Universum.Model.Services.Personals
                     Path = get_path_for_user_photo(),
                     ID = Guid.NewGuid(),
                 };
+            }
+            else
+            {
+                existingResource.ContentLength = newPicture.ContentLength;
+                existingResource.ContentType = newPicture.ContentType;
+                existingResource.FileName = newPicture.FileName;
             }
 
             Resource resource = existingResource;

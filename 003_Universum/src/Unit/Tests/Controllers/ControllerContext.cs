@@ -72,7 +72,7 @@ namespace Universum.Unit.Tests.Controllers
   public class with_user_logged_and_blog : with_user_logged
   {
     /// <summary>
-    /// Neither field is assigned here, so Repository stays null unless a derived class sets it.
+    /// Both are set by EstablishContext: a repository that holds one blog of the logged user.
     /// </summary>
     public Mock<IRepository> RepositoryMock;
     public IRepository Repository;

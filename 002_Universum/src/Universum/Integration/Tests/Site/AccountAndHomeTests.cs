@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Moq;
 using StructureMap;
 using Universum.Controllers;
+using Universum.Infrastructure.Persistence;
+using Universum.Infrastructure.Persistence.Queries;
 using Universum.Model.Services.Personals;
 
 namespace Universum.Integration.Tests.Site {
@@ -19,6 +22,7 @@ namespace Universum.Integration.Tests.Site {
             var account = controller_for<AccountController>(name);
 
             account.Register(name, name + "@uni.ro", "first", "first").should_be_of_type<RedirectToRouteResult>();
+            ObjectFactory.GetInstance<IRepository>().Query(new UserWithUsername(name)).Single().Password.Contains("first").should_be_equal_to(false);
             account.LogOn(name, "first", false, null).should_be_of_type<RedirectToRouteResult>();
             account.ChangePassword("first", "second", "second").should_be_of_type<RedirectToRouteResult>();
 
@@ -38,17 +42,21 @@ namespace Universum.Integration.Tests.Site {
             again.ModelState.IsValid.should_be_equal_to(false);
         }
 
+        private static HttpPostedFileBase picture(string fileName, string contentType, byte[] bytes) {
+            var picture = new Mock<HttpPostedFileBase>();
+            picture.SetupGet(file => file.FileName).Returns(fileName);
+            picture.SetupGet(file => file.ContentType).Returns(contentType);
+            picture.SetupGet(file => file.ContentLength).Returns(bytes.Length);
+            picture.Setup(file => file.SaveAs(It.IsAny<string>())).Callback((string path) => File.WriteAllBytes(path, bytes));
+            return picture.Object;
+        }
+
         [TestMethod]
         public void the_home_page_shows_the_uploaded_picture_and_the_new_description() {
             var name = new_username(true);
             var bytes = new byte[] { 137, 80, 78, 71, 1, 2, 3 };
-            var picture = new Mock<HttpPostedFileBase>();
-            picture.SetupGet(file => file.FileName).Returns("me.png");
-            picture.SetupGet(file => file.ContentType).Returns("image/png");
-            picture.SetupGet(file => file.ContentLength).Returns(bytes.Length);
-            picture.Setup(file => file.SaveAs(It.IsAny<string>())).Callback((string path) => File.WriteAllBytes(path, bytes));
 
-            controller_for<PersonalController>(name).UpdatePicture(picture.Object);
+            controller_for<PersonalController>(name).UpdatePicture(picture("me.png", "image/png", bytes));
             controller_for<PersonalController>(name).UpdateDescription("  I study informatics ");
 
             controller_for<HomeController>(name).Index().should_be_of_type<ViewResult>();
@@ -59,6 +67,11 @@ namespace Universum.Integration.Tests.Site {
                 CollectionAssert.AreEqual(bytes, content.ToArray());
             }
             ObjectFactory.GetInstance<IPersonalService>().GetUserDescription().should_be_equal_to("I study informatics");
+
+            controller_for<PersonalController>(name).UpdatePicture(picture("me.gif", "image/gif", new byte[] { 71, 73, 70 }));
+            shown = (FileStreamResult)controller_for<PersonalController>(name).UserPicture();
+            shown.FileStream.Dispose();
+            shown.ContentType.should_be_equal_to("image/gif");
         }
     }
 }

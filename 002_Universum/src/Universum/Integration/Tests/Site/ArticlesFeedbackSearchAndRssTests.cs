@@ -9,9 +9,11 @@ using StructureMap;
 using Universum.Infrastructure.Persistence;
 using Universum.Controllers;
 using Universum.Model.Domain;
+using Universum.Model.Domain.Blogs;
 using Universum.Model.Domain.Feedbacks;
 using Universum.Model.Domain.QuestionIT;
 using Universum.Model.Services.Classes;
+using Universum.Model.Services.Indexing;
 
 namespace Universum.Integration.Tests.Site {
 
@@ -74,6 +76,16 @@ namespace Universum.Integration.Tests.Site {
                 found(name, place, word).Count.should_be_equal_to(1, place);
                 found(name, place, new_word()).Count.should_be_equal_to(0, place);
             }
+        }
+
+        [TestMethod]
+        public void a_blog_article_that_fails_to_be_indexed_leaves_the_index_open_to_the_next() {
+            var name = new_username();
+            var word = new_word();
+            Assert.ThrowsException<ArgumentNullException>(() => ObjectFactory.GetInstance<IBlogArticleIndexingService>().Add(new BlogArticle { ID = Guid.NewGuid() }));
+
+            write_a_blog_article(name, word);
+            found(name, "Blogs", word).Count.should_be_equal_to(1);
         }
 
         [TestMethod]

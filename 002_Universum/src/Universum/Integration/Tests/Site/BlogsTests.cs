@@ -47,6 +47,7 @@ namespace Universum.Integration.Tests.Site {
 
             controller_for<BlogsController>(teacher).Remove();
             controller_for<BlogsController>(teacher).Index().should_be_of_type<ViewResult>();
+            ((RedirectToRouteResult)controller_for<BlogsController>(teacher).Show(1)).RouteValues["Action"].should_be_equal_to("Index");
             all = (BlogShowAllViewModel)((ViewResult)controller_for<BlogsController>(teacher).ShowAll()).ViewData.Model;
             all.UsersWithBlogs.Contains(teacher).should_be_equal_to(false);
         }

@@ -186,7 +186,40 @@ namespace Universum.Integration.Tests.Site {
         }
 
         [TestMethod]
-        public void an_article_sent_with_a_publish_date_that_is_not_a_date_shows_its_form_again_with_the_page_groups() {
+        public void only_the_owner_edits_or_reorders_a_class_its_groups_articles_and_lab_works() {
+            var teacher = new_username();
+            var @class = create_class(teacher, "Robotics");
+            var a = create_group(teacher, @class, "A", Guid.Empty);
+            var article = create_article(teacher, a, "Sensors");
+            var lab = create_lab(teacher, a, "Motors");
+
+            var stranger = classes(new_username());
+            stranger.EditClass(new Class { ID = @class.ID, Name = "Taken" });
+            stranger.UpdatePageGroup(form("ID", a.ID, "Name", "Taken", "ParentGroupId", Guid.Empty));
+            stranger.LevelUpPageGroup(a.ID);
+            stranger.UpdateArticle(form("ID", article.ID, "PageGroupId", a.ID, "Title", "Taken", "Text", "t", "Publish", "2024-03-01"));
+            stranger.UpdateLabWork(form("ID", lab.ID, "PageGroupId", a.ID, "Title", "Taken", "Text", "t", "Publish", "2024-03-01", "SubmissionEnd", "2030-04-01"));
+
+            service<IClassesService>().GetClassById(@class.ID).Name.should_be_equal_to("Robotics");
+            names(content(teacher, @class).Root.Nodes).should_be_equal_to("Uncategorized,A");
+            stored_article(article.ID).Title.should_be_equal_to("Sensors");
+            stored_lab(lab.ID).Title.should_be_equal_to("Motors");
+        }
+
+        [TestMethod]
+        public void an_unknown_class_group_or_lab_work_leads_back_to_the_class_list() {
+            var teacher = new_username();
+            foreach (var result in new[] {
+                classes(teacher).EditClass(new Class { ID = Guid.NewGuid(), Name = "X" }),
+                classes(teacher).UpdatePageGroup(form("ID", Guid.NewGuid(), "Name", "X", "ParentGroupId", Guid.Empty)),
+                classes(teacher).LevelDownPageGroup(Guid.NewGuid()),
+                classes(teacher).Lab("no-such-lab"),
+                classes(teacher).CreatePageWork(form("Title", "X", "Text", "t", "Publish", "2024-03-01", "SubmissionEnd", "2030-04-01")) })
+                ((RedirectToRouteResult)result).RouteValues["Action"].should_be_equal_to("Index");
+        }
+
+        [TestMethod]
+        public void an_article_or_a_page_group_sent_with_a_value_of_the_wrong_kind_shows_its_form_again_with_the_page_groups() {
             var teacher = new_username();
             var group = create_group(teacher, create_class(teacher, "Logic"), "Week 1", Guid.Empty);
 
@@ -195,6 +228,11 @@ namespace Universum.Integration.Tests.Site {
             creating.ModelState.IsValid.should_be_equal_to(false);
             created.ViewData["pageGroups"].should_not_be_null();
             service<IPageArticleService>().GetArticlesByPageGroupId(group.ID).Count.should_be_equal_to(0);
+
+            var grouping = classes(teacher);
+            var shown = (ViewResult)grouping.CreatePageGroup(form("ClassId", group.ClassId, "Name", "Week 2", "ParentGroupId", "first"));
+            grouping.ModelState.IsValid.should_be_equal_to(false);
+            shown.ViewData["pageGroups"].should_not_be_null();
         }
     }
 }

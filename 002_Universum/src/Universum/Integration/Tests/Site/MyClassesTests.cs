@@ -99,15 +99,18 @@ namespace Universum.Integration.Tests.Site {
         }
 
         [TestMethod]
-        public void an_article_of_a_class_not_signed_for_redirects_to_the_index() {
+        public void an_article_or_a_lab_work_of_a_class_not_signed_for_redirects_to_the_index() {
             PageGroup signedGroup, otherGroup;
             var signed = new_class(out signedGroup);
             new_class(out otherGroup);
             var elsewhere = new_article(otherGroup, "Lexers", "2020-01-01");
+            var lab = new_article(otherGroup, "Parsers", "2020-01-01", true);
             var student = new_username(true);
             controller_for<MyClassesController>(student).SignUp(signed.ID);
 
             var result = (RedirectToRouteResult)controller_for<MyClassesController>(student).Article(elsewhere.Slug);
+            result.RouteValues["Action"].should_be_equal_to("Index");
+            result = (RedirectToRouteResult)controller_for<MyClassesController>(student).Lab(lab.Slug);
             result.RouteValues["Action"].should_be_equal_to("Index");
         }
 
@@ -161,6 +164,7 @@ namespace Universum.Integration.Tests.Site {
             var lab = new_article(uncategorized, "Shell", "2020-01-01", true);
             var student = new_username(true);
             var other = new_username(true);
+            controller_for<MyClassesController>(student).SignUp(@class.ID);
             controller_for<MyClassesController>(student).Submit(file("first.txt", new byte[] { 1 }), new LabWorkSubmission { LabWorkArticleId = lab.ID });
             controller_for<MyClassesController>(other).Submit(file("mine.txt", new byte[] { 3 }), new LabWorkSubmission { LabWorkArticleId = lab.ID });
             var second = new byte[] { 2, 2 };

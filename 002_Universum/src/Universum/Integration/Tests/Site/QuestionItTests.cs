@@ -62,6 +62,11 @@ namespace Universum.Integration.Tests.Site {
             list(as_(teacher).Index(1)).should_not_be_null();
             found(question.Title.Split(' ')[1]).Single().ID.should_be_equal_to(question.ID);
             found(replyWord).Single().ID.should_be_equal_to(question.ID);
+
+            // A reply that holds the question's word more often ranks above the question itself.
+            var titleWord = question.Title.Split(' ')[1];
+            reply(student, question, titleWord + " " + titleWord + " " + titleWord);
+            found(titleWord).Single().ID.should_be_equal_to(question.ID);
         }
 
         [TestMethod]

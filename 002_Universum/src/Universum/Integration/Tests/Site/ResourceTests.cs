@@ -115,9 +115,13 @@ namespace Universum.Integration.Tests.Site {
         }
 
         [TestMethod]
-        public void a_form_without_a_file_is_refused_with_its_message() {
-            var resources = controller_for<ResourceController>(new_username());
+        public void a_form_without_a_file_is_refused_with_its_message_and_one_without_a_folder_stores_at_the_top() {
+            var name = new_username();
+            var resources = controller_for<ResourceController>(name);
             should_refuse_with(resources, resources.CreateFile(null, ""), "You have to specify a resource");
+
+            controller_for<ResourceController>(name).CreateFile(upload("dot.gif", "image/gif", gif), null).should_be_of_type<RedirectToRouteResult>();
+            folder_of(name, "").FileTypes["image/gif"].Single().FileName.should_be_equal_to("dot.gif");
         }
 
         [TestMethod]
@@ -132,6 +136,7 @@ namespace Universum.Integration.Tests.Site {
                 "The folder you were trying to upload to is not valid");
             controller_for<ResourceController>(name).CreateFolder("x", "../" + other).should_be_of_type<ViewResult>();
             Assert.ThrowsException<UnauthorizedAccessException>(() => folder_of(name, "../" + other));
+            controller_for<ResourceController>(name).DeleteFile("", folder_of(other, "").FileTypes["image/gif"].Single().Id);
 
             var theirs = Path.Combine(ConstantIdentifiers.RESOURCES_PATH, other);
             CollectionAssert.AreEqual(new[] { "dot.gif" }, Directory.GetFileSystemEntries(theirs).Select(Path.GetFileName).ToList());

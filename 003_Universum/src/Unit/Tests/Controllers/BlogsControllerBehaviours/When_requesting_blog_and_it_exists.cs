@@ -24,8 +24,7 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
     [TestMethod]
     public void should_redirect_index_to_show()
     {
-      // Repository is never assigned in this hierarchy, so the service is built with a null
-      // repository.
+      // The context's repository holds the owner's blog.
       var blogService = new BlogServiceImpl(Repository);
       var blogsController = requested_by_owner(new BlogsController(blogService, Principal));
 
