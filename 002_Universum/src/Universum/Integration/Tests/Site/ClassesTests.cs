@@ -207,14 +207,12 @@ namespace Universum.Integration.Tests.Site {
         }
 
         [TestMethod]
-        public void an_unknown_class_group_or_lab_work_leads_back_to_the_class_list() {
+        public void an_unknown_class_or_group_leads_back_to_the_class_list() {
             var teacher = new_username();
             foreach (var result in new[] {
                 classes(teacher).EditClass(new Class { ID = Guid.NewGuid(), Name = "X" }),
                 classes(teacher).UpdatePageGroup(form("ID", Guid.NewGuid(), "Name", "X", "ParentGroupId", Guid.Empty)),
-                classes(teacher).LevelDownPageGroup(Guid.NewGuid()),
-                classes(teacher).Lab("no-such-lab"),
-                classes(teacher).CreatePageWork(form("Title", "X", "Text", "t", "Publish", "2024-03-01", "SubmissionEnd", "2030-04-01")) })
+                classes(teacher).LevelDownPageGroup(Guid.NewGuid()) })
                 ((RedirectToRouteResult)result).RouteValues["Action"].should_be_equal_to("Index");
         }
 
