@@ -42,21 +42,12 @@ namespace Universum.Integration.Tests.Site {
             again.ModelState.IsValid.should_be_equal_to(false);
         }
 
-        private static HttpPostedFileBase picture(string fileName, string contentType, byte[] bytes) {
-            var picture = new Mock<HttpPostedFileBase>();
-            picture.SetupGet(file => file.FileName).Returns(fileName);
-            picture.SetupGet(file => file.ContentType).Returns(contentType);
-            picture.SetupGet(file => file.ContentLength).Returns(bytes.Length);
-            picture.Setup(file => file.SaveAs(It.IsAny<string>())).Callback((string path) => File.WriteAllBytes(path, bytes));
-            return picture.Object;
-        }
-
         [TestMethod]
         public void the_home_page_shows_the_uploaded_picture_and_the_new_description() {
             var name = new_username(true);
             var bytes = new byte[] { 137, 80, 78, 71, 1, 2, 3 };
 
-            controller_for<PersonalController>(name).UpdatePicture(picture("me.png", "image/png", bytes));
+            controller_for<PersonalController>(name).UpdatePicture(upload("me.png", "image/png", bytes));
             controller_for<PersonalController>(name).UpdateDescription("  I study informatics ");
 
             controller_for<HomeController>(name).Index().should_be_of_type<ViewResult>();
@@ -68,7 +59,7 @@ namespace Universum.Integration.Tests.Site {
             }
             ObjectFactory.GetInstance<IPersonalService>().GetUserDescription().should_be_equal_to("I study informatics");
 
-            controller_for<PersonalController>(name).UpdatePicture(picture("me.gif", "image/gif", new byte[] { 71, 73, 70 }));
+            controller_for<PersonalController>(name).UpdatePicture(upload("me.gif", "image/gif", new byte[] { 71, 73, 70 }));
             shown = (FileStreamResult)controller_for<PersonalController>(name).UserPicture();
             shown.FileStream.Dispose();
             shown.ContentType.should_be_equal_to("image/gif");

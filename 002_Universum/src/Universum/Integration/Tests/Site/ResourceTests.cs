@@ -21,15 +21,6 @@ namespace Universum.Integration.Tests.Site {
         private static readonly byte[] pdf = { 37, 80, 68, 70, 1, 2, 3 };
         private static readonly byte[] gif = { 71, 73, 70, 56, 57, 97, 9 };
 
-        private static HttpPostedFileBase upload(string fileName, string contentType, byte[] bytes) {
-            var file = new Mock<HttpPostedFileBase>();
-            file.SetupGet(it => it.FileName).Returns(fileName);
-            file.SetupGet(it => it.ContentType).Returns(contentType);
-            file.SetupGet(it => it.ContentLength).Returns(bytes.Length);
-            file.Setup(it => it.SaveAs(It.IsAny<string>())).Callback((string path) => File.WriteAllBytes(path, bytes));
-            return file.Object;
-        }
-
         private static ResourceViewModel model_of(ActionResult result) {
             return (ResourceViewModel)((ViewResult)result).ViewData.Model;
         }

@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.Security;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Moq;
 using StructureMap;
 using Universum.Infrastructure.Configuration;
 using Universum.Infrastructure.Utils.Security;
@@ -60,6 +61,16 @@ namespace Universum.Integration.Tests.Site {
             routeData.Values["username"] = username;
             controller.ControllerContext = new ControllerContext(new HttpContextWrapper(HttpContext.Current), routeData, controller);
             return controller;
+        }
+
+        /// <summary>A posted file that its SaveAs writes with the given bytes.</summary>
+        protected static HttpPostedFileBase upload(string fileName, string contentType, byte[] bytes) {
+            var file = new Mock<HttpPostedFileBase>();
+            file.SetupGet(it => it.FileName).Returns(fileName);
+            file.SetupGet(it => it.ContentType).Returns(contentType);
+            file.SetupGet(it => it.ContentLength).Returns(bytes.Length);
+            file.Setup(it => it.SaveAs(It.IsAny<string>())).Callback((string path) => File.WriteAllBytes(path, bytes));
+            return file.Object;
         }
 
         [TestCleanup]
