@@ -4,10 +4,10 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 bash scripts/install-deps.sh
-dotnet build 001_Universum/src/Universum.csproj -nologo -v q
+dotnet build Universum/Universum.csproj -nologo -v q
 PORT=${UNIVERSUM_PORT:-8080}
 FASTCGI_PORT=${UNIVERSUM_FASTCGI_PORT:-$((PORT + 1))}
-SITE=$(pwd)/001_Universum/src
+SITE=$(pwd)/Universum
 RUN=$(mktemp -d)
 mkdir -p "$SITE/App_Data"
 cat > "$RUN/nginx.conf" <<CONF
