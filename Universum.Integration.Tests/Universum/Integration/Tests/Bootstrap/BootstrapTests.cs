@@ -21,7 +21,7 @@ namespace Universum.Integration.Tests.Bootstrap {
     }
 
     [TestClass]
-    public class BoostrapTests : With_structuremap_bootstrap_context {
+    public class BootstrapTests : With_structuremap_bootstrap_context {
 
         /// <summary>
         /// The config file is copied into the test deployment folder. The bootstrap is expected to
