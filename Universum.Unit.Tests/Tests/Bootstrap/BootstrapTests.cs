@@ -19,7 +19,7 @@ namespace Universum.Tests.Bootstrap
     }
 
   [TestClass]
-  public class BoostrapTests : With_structuremap_bootstrap_context
+  public class BootstrapTests : With_structuremap_bootstrap_context
   {
     [TestMethod]
     public void should_return_a_Db4oUnitOfWork()

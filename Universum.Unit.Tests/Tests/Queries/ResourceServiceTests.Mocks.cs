@@ -8,7 +8,7 @@ namespace Universum.Tests.Queries
     {
         private void setup_a_mock_that_handles_load_for_resource_id(ref Mock<IRepository> repository)
         {
-            repository.Setup(callOn => callOn.Load<Resource>(id)).Returns(when_the_resource_is_request).Verifiable();
+            repository.Setup(callOn => callOn.Load<Resource>(id)).Returns(when_the_resource_is_requested).Verifiable();
         }
 
         private void setup_a_mock_that_returns_null(ref Mock<IRepository> repository)

@@ -20,7 +20,7 @@ namespace Universum.Tests.Queries
         /// Runs before each test, so every test starts from an unchanged copy of the resource.
         /// </summary>
         [TestInitialize]
-        public void on_intializing_a_new_test()
+        public void on_initializing_a_new_test()
         {
             id = new Guid("11223345-2649-1212-2132-554456798211");
             originalResource =new Resource(){ ID=id,Owner="admin",Path="home/user",ContentType="image/png"};
@@ -35,7 +35,7 @@ namespace Universum.Tests.Queries
             // Every setup has to come before FileResourceService is built, since the service is
             // given each mock's Object at that point.
             setup_a_mock_that_handles_load_for_resource_id(ref repository);
-            setup_a_mock_on_fileSerice_to_return_false_on_exists_path(ref fileService);
+            setup_a_mock_on_fileService_to_return_false_on_exists_path(ref fileService);
 
             var resourceService = new FileResourceService(repository.Object, fileService.Object);
             var actual = resourceService.FindById(id);
@@ -71,7 +71,7 @@ namespace Universum.Tests.Queries
         /// This helper replaces the caller's mock with a new one, which is why the mock is passed
         /// by ref; any setups made on the old mock are lost.
         /// </summary>
-        private void setup_a_mock_on_fileSerice_to_return_false_on_exists_path(ref Mock<IFileService> fileService)
+        private void setup_a_mock_on_fileService_to_return_false_on_exists_path(ref Mock<IFileService> fileService)
         {
             fileService = new Mock<IFileService>();
             // Matches only the resource's own path; a call with any other path gets the default
@@ -117,7 +117,7 @@ namespace Universum.Tests.Queries
             actual.should_be_null();
         }
 
-        private Resource when_the_resource_is_request()
+        private Resource when_the_resource_is_requested()
         {
             return originalResource;
         }
@@ -135,9 +135,7 @@ namespace Universum.Tests.Queries
             setup_a_mock_that_verifies_that_remove_is_called(ref repository);
 
 
-            IRepository Repository = repository.Object;
-
-            Repository.Remove(originalResource);
+            repository.Object.Remove(originalResource);
 
             repository.VerifyAll();
         }

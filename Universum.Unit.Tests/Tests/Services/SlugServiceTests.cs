@@ -55,7 +55,7 @@ namespace Universum.Tests.Services
 
 
         [TestMethod]
-        public void should_convert_example_using_numers()
+        public void should_convert_example_using_numbers()
         {
             // Digits are kept as they are.
             var target = "10 este o nota mare";

@@ -18,11 +18,11 @@ namespace Universum.Unit.Tests
 
         private IPageArticleService GetMockedPageArticleService()
         {
-            _MockPageArtcleService = new Mock<IPageArticleService>();
-            _MockPageArtcleService.Setup(service => service.GetArticlesByPageGroupId(It.IsAny<Guid>()))
+            _MockPageArticleService = new Mock<IPageArticleService>();
+            _MockPageArticleService.Setup(service => service.GetArticlesByPageGroupId(It.IsAny<Guid>()))
                 .Returns((Guid pageGroupId) => pageArticles.Where(it => it.PageGroupId == pageGroupId).ToList());
 
-            return _MockPageArtcleService.Object;
+            return _MockPageArticleService.Object;
         }
     }
 }

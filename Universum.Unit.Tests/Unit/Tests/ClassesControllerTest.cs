@@ -31,7 +31,7 @@ namespace Universum.Unit.Tests
         private IList<PageArticle> pageArticles;
 
         private Mock<IClassesService> _MockClassesService;
-        private Mock<IPageArticleService> _MockPageArtcleService;
+        private Mock<IPageArticleService> _MockPageArticleService;
         private Mock<IPageGroupService> _MockPageGroupService;
         /// <summary>
         ///Gets or sets the test context which provides
@@ -58,7 +58,7 @@ namespace Universum.Unit.Tests
             this.pageGroups = new List<PageGroup>();
             // Each group is named in a local so that the child groups can take a parent's
             // generated ID.
-            PageGroup uncategorized, incipit, sub, anotherSub;
+            PageGroup uncategorized, incipit;
             this.pageGroups.Add(uncategorized = new PageGroup()
             {
                 ID = Guid.NewGuid(),
@@ -74,7 +74,7 @@ namespace Universum.Unit.Tests
                 ClassId = classId
             });
 
-            this.pageGroups.Add(sub = new PageGroup()
+            this.pageGroups.Add(new PageGroup()
             {
                 ID = Guid.NewGuid(),
                 ParentGroupId = incipit.ID,
@@ -82,7 +82,7 @@ namespace Universum.Unit.Tests
                 ClassId = classId
             });
 
-            this.pageGroups.Add(anotherSub = new PageGroup()
+            this.pageGroups.Add(new PageGroup()
             {
                 ID = Guid.NewGuid(),
                 ParentGroupId = uncategorized.ID,
@@ -141,21 +141,16 @@ namespace Universum.Unit.Tests
             // Called here directly, since this class has no [TestInitialize] method that builds
             // the fixture.
             EstablishContext();
-            var principal = Principal;
-            var ms = GetMockedClassesService();
-            var mpc = GetMockedPageGroupService();
-            var mpa = GetMockedPageArticleService();
+            var classesService = GetMockedClassesService();
+            var pageGroupService = GetMockedPageGroupService();
+            var pageArticleService = GetMockedPageArticleService();
             ClassesController target = new ClassesController(
-                principal,null,
-                mpa,
-                mpc,
-                ms,
+                Principal,null,
+                pageArticleService,
+                pageGroupService,
+                classesService,
                 null,
                 null);
-
-            // A local copy of the field, so the same class ID the groups were created with is
-            // passed to the action.
-            Guid classId = this.classId;
 
             var actual = target.EditOrCreateContent(classId);
 

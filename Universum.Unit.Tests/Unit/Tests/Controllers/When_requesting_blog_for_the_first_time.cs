@@ -28,7 +28,7 @@ namespace Universum.Unit.Tests.Controllers
         }
 
         [TestMethod]
-        public void should_return_the_blogindexviewmodel_withouth_a_blog()
+        public void should_return_the_blogindexviewmodel_without_a_blog()
         {
             // A real blog service over a mocked repository that returns no blogs for the owner.
             IBlogService blogs = new BlogServiceImpl(Repository);

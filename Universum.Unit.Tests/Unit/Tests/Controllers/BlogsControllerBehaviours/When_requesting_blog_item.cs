@@ -45,10 +45,10 @@ namespace Universum.Unit.Tests.Controllers.BlogsControllerBehaviours
             RepositoryMock.VerifyAll();
             actual.should_not_be_null();
             actual.should_be_of_type<ViewResult>();
-            var rightActualObject = actual.Cast<ViewResult>().ViewData.Model;
-            rightActualObject.should_not_be_null();
-            rightActualObject.should_be_of_type<Universum.Views.Blogs.BlogShowViewModel>();
-            var instance = rightActualObject.Cast<Universum.Views.Blogs.BlogShowViewModel>();
+            var model = actual.Cast<ViewResult>().ViewData.Model;
+            model.should_not_be_null();
+            model.should_be_of_type<Universum.Views.Blogs.BlogShowViewModel>();
+            var instance = model.Cast<Universum.Views.Blogs.BlogShowViewModel>();
 
             // 100 articles at 10 per page gives 10 pages; Show makes the 1-based page number at least 1.
             instance.ArticlesPerPage.should_be_equal_to(10);
