@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Principal;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using Universum.Model;
 using Universum.Infrastructure.Utils;
 
@@ -15,7 +16,7 @@ using Universum.Model.Domain.Classes;
 
 namespace Universum.Controllers
 {
-    [Authorize(Roles = "Teacher")]
+    [Authorize(Roles = ConstantIdentifiers.ROLE_OF_TEACHER)]
     public class ClassesController : UniversumController
     {
         private IPageGroupService _PageGroupService;
@@ -42,10 +43,10 @@ namespace Universum.Controllers
 
         public ActionResult Index()
         {
-            ClassesIndexViewModel o = new ClassesIndexViewModel();
-            o.Classes = _ClassesService.GetClassesForUser(User.Identity.Name);
+            ClassesIndexViewModel model = new ClassesIndexViewModel();
+            model.Classes = _ClassesService.GetClassesForUser(User.Identity.Name);
 
-            ViewData.Model = o;
+            ViewData.Model = model;
             return View();
         }
 
@@ -347,26 +348,26 @@ namespace Universum.Controllers
         [AcceptVerbs(HttpVerbs.Post), ValidateInput(false)]
         public ActionResult UpdatePageGroup(FormCollection values)
         {
-            var newPageGroup = _PageGroupService.GetPageGroupById(new Guid(values[MemberUtil<PageGroup>.MemberName(m => m.ID)]));
+            var pageGroup = _PageGroupService.GetPageGroupById(new Guid(values[MemberUtil<PageGroup>.MemberName(m => m.ID)]));
 
-            if (newPageGroup == null || newPageGroup.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
+            if (pageGroup == null || pageGroup.Username != User.Identity.Name) return RedirectToAction<ClassesController>(c => c.Index());
 
-            TryUpdateModel(newPageGroup, new[] {
+            TryUpdateModel(pageGroup, new[] {
                 MemberUtil<PageGroup>.MemberName(m => m.Name),
                 MemberUtil<PageGroup>.MemberName(m => m.ParentGroupId)
             }, values.ToValueProvider());
 
             if (ModelState.IsValid)
             {
-                newPageGroup.Order = 0;
-                _PageGroupService.SaveOrUpdate(newPageGroup);
-                return RedirectToAction<ClassesController>(c => c.EditOrCreateContent(newPageGroup.ClassId));
+                pageGroup.Order = 0;
+                _PageGroupService.SaveOrUpdate(pageGroup);
+                return RedirectToAction<ClassesController>(c => c.EditOrCreateContent(pageGroup.ClassId));
             }
             else
             {
-                ViewData.Add("classId", newPageGroup.ClassId);
+                ViewData.Add("classId", pageGroup.ClassId);
 
-                var pageGroups = _PageGroupService.GetPageGroupsByClassId(newPageGroup.ClassId);
+                var pageGroups = _PageGroupService.GetPageGroupsByClassId(pageGroup.ClassId);
                 pageGroups.Add(new PageGroup { ID = Guid.Empty, Name = "- Top level -" });
 
                 ViewData.Add("pageGroups", pageGroups.ToSelectListItems("- Top level -"));
@@ -440,7 +441,7 @@ namespace Universum.Controllers
 
             model.LabWork = _LabWorkArticleService.GetLabWorkBySlug(id);
             if (model.LabWork == null) return RedirectToAction<ClassesController>(c => c.Index());
-            model.Submissions = _SubmissionService.GetSubmisionsByLabWorkId(model.LabWork.ID);
+            model.Submissions = _SubmissionService.GetSubmissionsByLabWorkId(model.LabWork.ID);
 
             ViewData.Model = model;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using System.Security.Principal;
 using Microsoft.Web.Mvc;
 using Universum.Model.Domain;
@@ -35,7 +36,7 @@ namespace Universum.Controllers
             _SignupService = signupService;
         }
 
-        [Authorize(Roles="Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_STUDENT)]
         public ActionResult Index()
         {
              MyClassesIndexViewModel model = new MyClassesIndexViewModel();
@@ -47,18 +48,17 @@ namespace Universum.Controllers
              return View();
         }
 
-        [Authorize(Roles="Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_STUDENT)]
         public ActionResult Class(string id)
         {
-             Class _Class = _ClassesService.GetClassBySlug(id);
-             var dummy = _PageGroupService.GetPageGroupsByClassId(_Class.ID);
-             var categories = dummy.Where(page_group => page_group.ParentGroupId == Guid.Empty).ToList();
+             Class @class = _ClassesService.GetClassBySlug(id);
+             var pageGroups = _PageGroupService.GetPageGroupsByClassId(@class.ID);
              MyClassesClassViewModel viewModel = new MyClassesClassViewModel();
 
              viewModel.Root = new PageGroupNode();
-             viewModel.Class = _Class;
+             viewModel.Class = @class;
 
-             viewModel.Root.Nodes = dummy.Where(node => node.ParentGroupId == Guid.Empty)
+             viewModel.Root.Nodes = pageGroups.Where(node => node.ParentGroupId == Guid.Empty)
                                               .OrderBy(node => node.Order)
                                               .Select(node => new PageGroupNode() 
                                                                   { 
@@ -68,7 +68,7 @@ namespace Universum.Controllers
                                                      )
                                               .ToList();
 
-            FillRecursive(viewModel.Root.Nodes.ToList(), dummy);
+            FillRecursive(viewModel.Root.Nodes.ToList(), pageGroups);
 
             ViewData.Model = viewModel;
             return View();
@@ -91,7 +91,7 @@ namespace Universum.Controllers
              });
         }
 
-        [Authorize(Roles="Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_STUDENT)]
         public ActionResult Article(string id)
         {
             MyClassesArticleViewModel viewModel = new MyClassesArticleViewModel();
@@ -107,7 +107,7 @@ namespace Universum.Controllers
             return this.RedirectToAction(it => it.Index());
         }
 
-        [Authorize(Roles="Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_STUDENT)]
         public ActionResult Lab(string id)
         {
             MyClassesLabViewModel viewModel = new MyClassesLabViewModel();
@@ -122,7 +122,7 @@ namespace Universum.Controllers
             return View();
         }
 
-        [Authorize(Roles="Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_STUDENT)]
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult SignUp(Guid id)
         {
@@ -130,7 +130,7 @@ namespace Universum.Controllers
             return this.RedirectToAction(c => c.Index());
         }
 
-        [Authorize(Roles="Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_STUDENT)]
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Submit(HttpPostedFileBase workFile, LabWorkSubmission submission)
         {
@@ -140,17 +140,17 @@ namespace Universum.Controllers
             return this.RedirectToAction(c => c.Lab(lab.Slug));
         }
 
-        [Authorize(Roles="Teacher, Student")]
+        [Authorize(Roles=ConstantIdentifiers.ROLE_OF_TEACHER_OR_STUDENT)]
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Download(Guid id)
         {
-            LabWorkSubmission submission = _SubmissionService.GetSubmisionById(id);
+            LabWorkSubmission submission = _SubmissionService.GetSubmissionById(id);
 
             if(submission != null)
             {
-                var file = _SubmissionService.GetFileSubmisionStream(submission);
+                var file = _SubmissionService.GetFileSubmissionStream(submission);
                 return new FileStreamResult(file, 
-                                            submission.ContentType ?? "application/zip"){FileDownloadName=submission.FileName};
+                                            submission.ContentType ?? ConstantIdentifiers.FILETYPE_APPLICATION_ZIP){FileDownloadName=submission.FileName};
             }
             return this.RedirectToAction(c => c.Index());
         }

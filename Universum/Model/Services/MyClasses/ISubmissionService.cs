@@ -15,8 +15,8 @@ namespace Universum.Model.Services.MyClasses
         /// </summary>
         void Register(LabWorkSubmission submission, HttpPostedFileBase work);
         void RemoveByLabWorkId(Guid labWorkId);
-        LabWorkSubmission GetSubmisionById(Guid id);
-        System.IO.Stream GetFileSubmisionStream(LabWorkSubmission submision);
-        IList<LabWorkSubmission> GetSubmisionsByLabWorkId(Guid guid);
+        LabWorkSubmission GetSubmissionById(Guid id);
+        System.IO.Stream GetFileSubmissionStream(LabWorkSubmission submission);
+        IList<LabWorkSubmission> GetSubmissionsByLabWorkId(Guid guid);
     }
 }

@@ -98,7 +98,7 @@ namespace Universum.Model.Services.MyClasses
             }
         }
 
-        public LabWorkSubmission GetSubmisionById(Guid id)
+        public LabWorkSubmission GetSubmissionById(Guid id)
         {
             return _Repository.Load<LabWorkSubmission>(id);
         }
@@ -106,15 +106,15 @@ namespace Universum.Model.Services.MyClasses
         /// <summary>
         /// The caller owns the returned stream and must dispose it.
         /// </summary>
-        public Stream GetFileSubmisionStream(LabWorkSubmission submision)
+        public Stream GetFileSubmissionStream(LabWorkSubmission submission)
         {
-            return _FileService.GetStreamFor(path_for(submision));
+            return _FileService.GetStreamFor(path_for(submission));
         }
 
         /// <summary>
         /// Newest first.
         /// </summary>
-        public IList<LabWorkSubmission> GetSubmisionsByLabWorkId(Guid guid)
+        public IList<LabWorkSubmission> GetSubmissionsByLabWorkId(Guid guid)
         {
             return _Repository.Query(new LabWorkSubmissionByLabWorkId(guid)).ToList()
                 .OrderByDescending(it => it.SubmittedAt)

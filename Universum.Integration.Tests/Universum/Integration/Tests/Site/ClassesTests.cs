@@ -178,7 +178,7 @@ namespace Universum.Integration.Tests.Site {
             string.Join(",", groups(@class).Select(it => it.Name).OrderBy(it => it)).should_be_equal_to("B,Uncategorized");
             stored_article(article.ID).should_be_null();
             stored_lab(lab.ID).should_be_null();
-            service<ISubmissionService>().GetSubmisionsByLabWorkId(lab.ID).Count.should_be_equal_to(0);
+            service<ISubmissionService>().GetSubmissionsByLabWorkId(lab.ID).Count.should_be_equal_to(0);
 
             classes(teacher).RemoveClass(@class.ID);
             groups(@class).Count.should_be_equal_to(0);

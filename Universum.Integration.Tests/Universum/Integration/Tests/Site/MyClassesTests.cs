@@ -171,7 +171,7 @@ namespace Universum.Integration.Tests.Site {
 
             controller_for<MyClassesController>(student).Submit(file("second.txt", second), lab_page(student, lab).Submission);
 
-            var submissions = ObjectFactory.GetInstance<ISubmissionService>().GetSubmisionsByLabWorkId(lab.ID);
+            var submissions = ObjectFactory.GetInstance<ISubmissionService>().GetSubmissionsByLabWorkId(lab.ID);
             submissions.Count.should_be_equal_to(2);
             var kept = submissions.Single(it => it.Username == student);
             kept.FileName.should_be_equal_to("second.txt");
