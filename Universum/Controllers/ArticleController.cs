@@ -56,11 +56,10 @@ namespace Universum.Controllers
             return Repository.Query(new ArticleByUsernameAndSlug(CurrentUser.Identity.Name, slug)).SingleOrDefault();
         }
 
-        private Article GetArticleBasedOnItsSlug(string id)
+        private Article GetArticleBasedOnItsSlug(string slug)
         {
             // SingleOrDefault throws if more than one article shares this slug.
-            Article article = Repository.Query(new ArticleBySlug(id)).SingleOrDefault();
-            return article;
+            return Repository.Query(new ArticleBySlug(slug)).SingleOrDefault();
         }
 
         private void UpdateDomain(Article article)
@@ -82,11 +81,11 @@ namespace Universum.Controllers
 
         public ActionResult Index()
         {
-            string ResourceFQUN = this.RouteData.Values.ContainsKey(ConstantIdentifiers.ROUTE_USERNAME_KEY) ? this.RouteData.Values[ConstantIdentifiers.ROUTE_USERNAME_KEY].ToString() : null;
-            if (String.IsNullOrEmpty(ResourceFQUN))
+            string username = this.RouteData.Values.ContainsKey(ConstantIdentifiers.ROUTE_USERNAME_KEY) ? this.RouteData.Values[ConstantIdentifiers.ROUTE_USERNAME_KEY].ToString() : null;
+            if (String.IsNullOrEmpty(username))
                 ViewData.Model = Repository.Query(new ArticleByUsername(CurrentUser.Identity.Name)).ToList();
             else
-                ViewData.Model = Repository.Query(new ArticleByUsername(ResourceFQUN)).ToList();
+                ViewData.Model = Repository.Query(new ArticleByUsername(username)).ToList();
             return View();
         }
 

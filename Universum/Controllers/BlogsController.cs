@@ -1,5 +1,6 @@
 using System;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using Microsoft.Web.Mvc;
 using Universum.Model.Domain.Blogs;
 using Universum.Model.Services.Blog;
@@ -7,7 +8,7 @@ using Universum.Views.Blogs;
 
 namespace Universum.Controllers
 {
-    [Authorize(Roles = "Teacher, Student")]
+    [Authorize(Roles = ConstantIdentifiers.ROLE_OF_TEACHER_OR_STUDENT)]
     public class BlogsController : UniversumController
     {
         private IBlogService _Service;
@@ -44,7 +45,7 @@ namespace Universum.Controllers
             if (model.Blog.IsNull()) return RedirectToAction<BlogsController>(c => c.Index());
             model.ArticlesCount = Math.Max(0, _Service.GetBlogArticlesCountFor(model.Blog.ID));
             model.StartIndex = Math.Max(id, 1);
-            model.ArticlesPerPage = 10;
+            model.ArticlesPerPage = ConstantIdentifiers.RESULTS_PER_PAGE;
 
             if (CurrentUsername == UsernameInRequest) model.ArticlesForBlog = _Service.GetBlogArticlesPage(model.Blog.ID, model.StartIndex - 1, model.ArticlesPerPage);
             else model.ArticlesForBlog = _Service.GetPublishedBlogArticlesPage(model.Blog.ID, model.StartIndex - 1, model.ArticlesPerPage);

@@ -1,6 +1,7 @@
 using System;
 using System.Security.Principal;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using System.Collections.Generic;
 using Microsoft.Web.Mvc;
 using Universum.Model.Services.Feedbacks;
@@ -33,7 +34,7 @@ namespace Universum.Controllers
             ViewData["message"] = "";
             
             // The secretary gets the feedback list instead of the form.
-            if ("secretary" == CurrentUsername)
+            if (ConstantIdentifiers.SPECIAL_USER == CurrentUsername)
             {
                 return this.RedirectToAction<FeedbackController>(it => it.Feedbacks());
             }
@@ -65,7 +66,7 @@ namespace Universum.Controllers
         /// <summary>
         /// Only the user named exactly "secretary" may list or remove feedback.
         /// </summary>
-        [Authorize(Users = "secretary")]
+        [Authorize(Users = ConstantIdentifiers.SPECIAL_USER)]
         public ActionResult Feedbacks()
         {
             List<Feedback> feedbacks = _FeedbackService.GetAllFeedbacks();
@@ -73,7 +74,7 @@ namespace Universum.Controllers
             return View();
         }
 
-        [Authorize(Users = "secretary")]
+        [Authorize(Users = ConstantIdentifiers.SPECIAL_USER)]
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult RemoveFeedback(Guid id) {
             _FeedbackService.RemoveFeedback(id);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using System.Security.Principal;
 using Microsoft.Web.Mvc;
 using Universum.Model.Services.QuestionIt;
@@ -36,13 +37,13 @@ namespace Universum.Controllers
 
         public ActionResult Index(int id = 0)
         {
-            if ("secretary" == this.CurrentUsername)
+            if (ConstantIdentifiers.SPECIAL_USER == this.CurrentUsername)
             {
                 return RedirectToAction<QuestionItController>(x => x.OffensiveQuestion(1));
             }
             QuestionIndexViewModel viewModel = new QuestionIndexViewModel();
             viewModel.QuestionsCount = _Service.GetQuestionsCount();
-            viewModel.QuestionsPerPage = 10;
+            viewModel.QuestionsPerPage = ConstantIdentifiers.RESULTS_PER_PAGE;
             viewModel.StartIndex = Math.Max(1, id);
             viewModel.Questions = _Service.GetQuestionsFor(viewModel.StartIndex - 1, viewModel.QuestionsPerPage);
 
@@ -50,11 +51,11 @@ namespace Universum.Controllers
             return View();
         }
 
-        [Authorize(Users="secretary")]
+        [Authorize(Users=ConstantIdentifiers.SPECIAL_USER)]
         public ActionResult OffensiveQuestion(int id)
         {
             QuestionIndexViewModel viewModel = new QuestionIndexViewModel();
-            viewModel.QuestionsPerPage = 10;
+            viewModel.QuestionsPerPage = ConstantIdentifiers.RESULTS_PER_PAGE;
             viewModel.StartIndex = Math.Max(1, id);
             viewModel.Questions = _Service.GetOffensiveQuestionsFor(viewModel.StartIndex - 1, viewModel.QuestionsPerPage);
             viewModel.QuestionsCount = viewModel.Questions.Count;
@@ -104,7 +105,7 @@ namespace Universum.Controllers
         {
             QuestionIndexViewModel viewModel = new QuestionIndexViewModel();
             viewModel.QuestionsCount = _Service.GetQuestionsCount();
-            viewModel.QuestionsPerPage = 10;
+            viewModel.QuestionsPerPage = ConstantIdentifiers.RESULTS_PER_PAGE;
             viewModel.StartIndex = Math.Max(1, id);
             viewModel.Questions = _Service.GetUnansweredQuestions(viewModel.StartIndex - 1, viewModel.QuestionsPerPage);
             this.ViewData.Model = viewModel;
@@ -115,7 +116,7 @@ namespace Universum.Controllers
         {
             QuestionIndexViewModel viewModel = new QuestionIndexViewModel();
             viewModel.QuestionsCount = _Service.GetQuestionsCount();
-            viewModel.QuestionsPerPage = 10;
+            viewModel.QuestionsPerPage = ConstantIdentifiers.RESULTS_PER_PAGE;
             viewModel.StartIndex = Math.Max(1, id);
             viewModel.Questions = _Service.GetAnsweredQuestions(viewModel.StartIndex - 1, viewModel.QuestionsPerPage);
             this.ViewData.Model = viewModel;
@@ -126,7 +127,7 @@ namespace Universum.Controllers
         {
             QuestionIndexViewModel viewModel = new QuestionIndexViewModel();
             viewModel.QuestionsCount = _Service.GetQuestionsCount();
-            viewModel.QuestionsPerPage = 10;
+            viewModel.QuestionsPerPage = ConstantIdentifiers.RESULTS_PER_PAGE;
             viewModel.StartIndex = Math.Max(1, id);
             viewModel.Questions = _Service.GetHottestQuestions(viewModel.StartIndex - 1, viewModel.QuestionsPerPage);
             this.ViewData.Model = viewModel;
@@ -329,7 +330,7 @@ namespace Universum.Controllers
             return new EmptyResult();
         }
 
-        [AcceptVerbs(HttpVerbs.Post), Authorize(Users="secretary")]
+        [AcceptVerbs(HttpVerbs.Post), Authorize(Users=ConstantIdentifiers.SPECIAL_USER)]
         public ActionResult UnMarkQuestionAsOffensiveBySuperUser(Guid id)
         {
             _Service.UnMarkQuestionAsOffensiveBySuperUser(id);

@@ -1,5 +1,6 @@
 using System;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using Universum.Model.Domain;
 using System.Security.Principal;
 using System.Web.Security;
@@ -11,7 +12,7 @@ namespace Universum.Controllers
 /// Only the authenticated user named "secretary" may call any action here; everyone else is
 /// refused.
 /// </summary>
-[System.Web.Mvc.AuthorizeAttribute(Users="secretary")]
+[System.Web.Mvc.AuthorizeAttribute(Users=ConstantIdentifiers.SPECIAL_USER)]
 	public class ReIndexingController : UniversumController
 	{
 		private ITeacherArticleIndexingService _ArticleIndexing;

@@ -17,7 +17,7 @@ using StructureMap;
 
 namespace Universum.Controllers
 {
-    [Authorize(Roles = "Teacher, Student")]
+    [Authorize(Roles = ConstantIdentifiers.ROLE_OF_TEACHER_OR_STUDENT)]
     public class ResourceController : UniversumController
     {
         private IFileService FileService { get; set; }
@@ -64,7 +64,6 @@ namespace Universum.Controllers
             model.Directories = FileService.GetAllDirectoriesFor(path);
             model.FileTypes = new Dictionary<string, IList<FileTypeViewModel>>();
             IList<String> filePaths = FileService.GetAllFilesFor(path);
-            List<Resource> allResources = Repository.Query<Resource>().ToList();
             List<Resource> resources = Repository.Query<Resource>(new ResourcesByPaths(filePaths)).ToList();
             foreach (Resource resource in resources)
             {
@@ -117,9 +116,9 @@ namespace Universum.Controllers
             try
             {
                   Func<string, string> contentTypeFrom = it => {
-                            if (it.EndsWith(".zip")) return "application/zip";
-                            if (it.EndsWith(".rar")) return "application/rar";
-                            if (it.EndsWith(".7zip")) return "application/7zip";
+                            if (it.EndsWith(".zip")) return ConstantIdentifiers.FILETYPE_APPLICATION_ZIP;
+                            if (it.EndsWith(".rar")) return ConstantIdentifiers.FILETYPE_APPLICATION_RAR;
+                            if (it.EndsWith(".7zip")) return ConstantIdentifiers.FILETYPE_APPLICATION_7ZIP;
                             return null;
                     };
 
@@ -164,9 +163,9 @@ namespace Universum.Controllers
             Guid id = new Guid(resourceId);
             Resource resource = Repository.Load<Resource>(id);
             Stream resourceFileStream = FileService.GetStreamFor(resource.Path);
-            FileStreamResult stream = new FileStreamResult(resourceFileStream, resource.ContentType);
-            stream.FileDownloadName = resource.FileName;
-            return stream;
+            FileStreamResult result = new FileStreamResult(resourceFileStream, resource.ContentType);
+            result.FileDownloadName = resource.FileName;
+            return result;
         }
 
         //
@@ -244,7 +243,7 @@ namespace Universum.Controllers
             else
             {
                 resourceStream = typeof(ResourceController).Assembly.GetManifestResourceStream("Universum.Content.images.not-found.png");
-                contentType = "image/png";
+                contentType = ConstantIdentifiers.FILETYPE_IMAGE_PNG;
             }
             byte[] resourceData;
             using (BinaryReader reader = new BinaryReader(resourceStream))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
+using Universum.Infrastructure.Configuration;
 using System.Security.Principal;
 using Microsoft.Web.Mvc;
 using Universum.Model.Domain.Blogs;
@@ -40,23 +41,23 @@ namespace Universum.Controllers
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Index(FormCollection values)
         {
-            var place = values["place"];
+            var place = values[ConstantIdentifiers.SEARCH_IN_PLACE];
             var q = values[SEARCH_FOR].ToString();
             if (!q.IsNullOrEmpty())
             {
                 switch(place)
                 {
-                    case "Questions":
-                        List<Question> questions = _QuestionIndexingService.Find(q, 0, 10);
+                    case ConstantIdentifiers.SEARCH_IN_QUESTIONS:
+                        List<Question> questions = _QuestionIndexingService.Find(q, 0, ConstantIdentifiers.RESULTS_PER_PAGE);
                         TempData[DATA] = questions;
                         return this.RedirectToAction(it => it.Questions());
-                    case "Blogs":
-                        List<BlogArticle> articles = _BlogArticleIndexingService.Find(q, 0, 10);
+                    case ConstantIdentifiers.SEARCH_IN_BLOGS:
+                        List<BlogArticle> articles = _BlogArticleIndexingService.Find(q, 0, ConstantIdentifiers.RESULTS_PER_PAGE);
                         TempData[DATA] = articles;
                         return this.RedirectToAction(it => it.Blogs());
-                    case "Teacher article":
-                        List<PageArticle> practises = _TeacherArticleIndexingService.Find(q, 0, 10);
-                        TempData[DATA] = practises;
+                    case ConstantIdentifiers.SEARCH_IN_TEACHER_ARTICLES:
+                        List<PageArticle> teacherArticles = _TeacherArticleIndexingService.Find(q, 0, ConstantIdentifiers.RESULTS_PER_PAGE);
+                        TempData[DATA] = teacherArticles;
                         return this.RedirectToAction(it => it.Articles());
                     default:
                         break;

@@ -2,6 +2,7 @@ namespace Universum.Infrastructure.Security
 {
     using System;
     using System.Security.Principal;
+    using Universum.Infrastructure.Configuration;
     using Universum.Infrastructure.Persistence;
     using Universum.Infrastructure.Utils;
     using Universum.Model.Services;
@@ -68,11 +69,11 @@ namespace Universum.Infrastructure.Security
                             // A teacher is any name that does not match the student pattern and is
                             // not "secretary".
                             return studentRegistrationRegex.Match(_Principal.Identity.Name).Success.IsFalse() &&
-                                _Principal.Identity.Name.ToLower().Equals("secretary").IsFalse();
+                                _Principal.Identity.Name.ToLower().Equals(ConstantIdentifiers.SPECIAL_USER).IsFalse();
                         case RoleType.Secretary:
                             // Compared without case here, whereas the Authorize attribute in
                             // FeedbackController uses the exact name.
-                            return _Principal.Identity.Name.ToLower().Equals("secretary");
+                            return _Principal.Identity.Name.ToLower().Equals(ConstantIdentifiers.SPECIAL_USER);
                     }
                 }
                 return false;

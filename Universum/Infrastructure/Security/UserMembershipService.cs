@@ -5,6 +5,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Web.Configuration;
 using System.Web.Security;
+using Universum.Infrastructure.Configuration;
 using Universum.Infrastructure.Persistence;
 using Universum.Infrastructure.Persistence.Queries;
 using Universum.Model.Domain;
@@ -42,7 +43,7 @@ namespace Universum.Infrastructure.Security
             var usersCount = _repository.Query<User>().Count();
             if (usersCount == 0)
             {
-                CreateUser("secretary", WebConfigurationManager.AppSettings["SecretaryPassword"], "secretary@localhost.lo");
+                CreateUser(ConstantIdentifiers.SPECIAL_USER, WebConfigurationManager.AppSettings["SecretaryPassword"], "secretary@localhost.lo");
             }
 
             var user = _repository.Query(new UserWithUsername(userName)).SingleOrDefault();

@@ -14,21 +14,21 @@ namespace Universum.Model.Services
         {
             presentable_content = new[]
                                       {
-                                          "image/gif",
-                                          "image/jpeg",
-                                          "image/jpg",
-                                          "image/png",
-                                          "text/plain",
-                                          "application/pdf"
+                                          ConstantIdentifiers.FILETYPE_IMAGE_GIF,
+                                          ConstantIdentifiers.FILETYPE_IMAGE_JPEG,
+                                          ConstantIdentifiers.FILETYPE_IMAGE_JPG,
+                                          ConstantIdentifiers.FILETYPE_IMAGE_PNG,
+                                          ConstantIdentifiers.FILETYPE_TEXT_PLAIN,
+                                          ConstantIdentifiers.FILETYPE_APPLICATION_PDF
                                       };
             // Every image type is also presentable; keep this list in step with the image icon
             // cases below.
             image_content = new[]
                                 {
-                                    "image/gif",
-                                    "image/jpeg",
-                                    "image/jpg",
-                                    "image/png"
+                                    ConstantIdentifiers.FILETYPE_IMAGE_GIF,
+                                    ConstantIdentifiers.FILETYPE_IMAGE_JPEG,
+                                    ConstantIdentifiers.FILETYPE_IMAGE_JPG,
+                                    ConstantIdentifiers.FILETYPE_IMAGE_PNG
                                 };
         }
 
@@ -56,25 +56,25 @@ namespace Universum.Model.Services
             // Matches the raw string, so a parameter such as a charset skips every case.
             switch(_contentType)
             {
-                case "image/png":
-                case "image/jpg":
-                case "image/jpeg":
-                case "image/gif":
+                case ConstantIdentifiers.FILETYPE_IMAGE_PNG:
+                case ConstantIdentifiers.FILETYPE_IMAGE_JPG:
+                case ConstantIdentifiers.FILETYPE_IMAGE_JPEG:
+                case ConstantIdentifiers.FILETYPE_IMAGE_GIF:
                     Path = new ContentDirectoryService(ConstantIdentifiers.image_icon).Path;
                     break;
                     
-                case "application/zip":
-                case "application/7zip":
-                case "application/rar":
+                case ConstantIdentifiers.FILETYPE_APPLICATION_ZIP:
+                case ConstantIdentifiers.FILETYPE_APPLICATION_7ZIP:
+                case ConstantIdentifiers.FILETYPE_APPLICATION_RAR:
                     Path = new ContentDirectoryService(ConstantIdentifiers.zip_icon).Path;
                     break;
 
-                case "application/pdf":
+                case ConstantIdentifiers.FILETYPE_APPLICATION_PDF:
                     Path = new ContentDirectoryService(ConstantIdentifiers.pdf_icon).Path;
                     break;
 
-                case "application/msword":
-                case "application/vnd.openxmlformats-officedocument.wordprocessingml.document":
+                case ConstantIdentifiers.FILETYPE_APPLICATION_MSWORD:
+                case ConstantIdentifiers.FILETYPE_APPLICATION_MSWORD_DOCX:
                     Path = new ContentDirectoryService(ConstantIdentifiers.word_icon).Path;
                     break;
             }
