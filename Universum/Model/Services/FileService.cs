@@ -53,13 +53,13 @@ namespace Universum.Model.Services
 
         public void WriteToDiskFrom(HttpPostedFileBase resourceFile, string toPath)
         {
-            var coverededPath = to_complete_path(toPath);
+            var completeFilePath = to_complete_path(toPath);
 
-            string dir = Path.GetDirectoryName(coverededPath);
+            string dir = Path.GetDirectoryName(completeFilePath);
             if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
-            if (!File.Exists(coverededPath)) File.Create(coverededPath).Close();
+            if (!File.Exists(completeFilePath)) File.Create(completeFilePath).Close();
 
-            resourceFile.SaveAs(coverededPath);
+            resourceFile.SaveAs(completeFilePath);
         }
 
         public void WriteDirectory(string newFolderName, string path)
@@ -69,9 +69,9 @@ namespace Universum.Model.Services
             if (!Directory.Exists(newDirectory)) Directory.CreateDirectory(newDirectory);
         }
 
-        public bool DirectoryExists(string directoyPath)
+        public bool DirectoryExists(string directoryPath)
         {
-            return Directory.Exists(combine_inside(GetUserDirectory(), directoyPath));
+            return Directory.Exists(combine_inside(GetUserDirectory(), directoryPath));
         }
 
         public IList<string> GetDirectoriesFor()
@@ -102,8 +102,7 @@ namespace Universum.Model.Services
         private string to_configured_path(string path)
         {
             var userRootPath = GetUserDirectory();
-            var retPath = combine_inside(userRootPath, path);
-            return retPath;
+            return combine_inside(userRootPath, path);
         }
 
         public IList<string> GetAllFilesFor(string path)

@@ -7,7 +7,7 @@ namespace Universum.Model.Services
     public interface IFileService
     {
         bool FileExists(string filePath);
-        bool DirectoryExists(string directoyPath);
+        bool DirectoryExists(string directoryPath);
         /// <summary>
         /// The caller owns the returned stream and must dispose it.
         /// </summary>
@@ -20,6 +20,6 @@ namespace Universum.Model.Services
         IList<string> GetAllDirectoriesFor(string path);
         IList<string> GetAllFilesFor(string path);
         void DeleteFolder(string path);
-        void DeleteFile(string p);
+        void DeleteFile(string path);
     }
 }

@@ -62,10 +62,10 @@ namespace Universum.Model.Services.Blog
         /// </summary>
         public void RemoveArticleById(Guid id)
         {
-            BlogArticle _Article = GetArticleById(id);
+            BlogArticle article = GetArticleById(id);
 
-            _Repository.Remove<BlogArticle>(_Article);
-            _BlogArticleIndexingService.Remove(_Article);
+            _Repository.Remove<BlogArticle>(article);
+            _BlogArticleIndexingService.Remove(article);
         }
 
         /// <summary>
@@ -76,9 +76,9 @@ namespace Universum.Model.Services.Blog
         {
             // For example, an ID that maps to 42 with title "Intro" gives the slug "42-Intro"; a
             // null title gives "42-".
-            StringBuilder stat = new StringBuilder(article.ID.ToInt().ToString()).Append("-").Append(article.Title);
+            StringBuilder slugSource = new StringBuilder(article.ID.ToInt().ToString()).Append("-").Append(article.Title);
 
-            article.Slug = stat.ToString();
+            article.Slug = slugSource.ToString();
             
             // Stored first, then indexed, so a failure while saving leaves the search index
             // unchanged.
@@ -90,12 +90,10 @@ namespace Universum.Model.Services.Blog
         /// Returns null when no article has this slug; if several match, only the first is
         /// returned.
         /// </summary>
-        public BlogArticle GetArticleBySlug(string id)
+        public BlogArticle GetArticleBySlug(string slug)
         {
-            BlogArticle item = _Repository.Query<BlogArticle>(
-                new BlogArticleBySlug(id)).FirstOrDefault();
-
-            return item;
+            return _Repository.Query<BlogArticle>(
+                new BlogArticleBySlug(slug)).FirstOrDefault();
         }
 
         public void SaveComment(BlogCommentArticle comment)
@@ -109,10 +107,8 @@ namespace Universum.Model.Services.Blog
         /// </summary>
         public IList<BlogCommentArticle> GetCommentsByArticleId(Guid guid)
         {
-            List<BlogCommentArticle> comments = _Repository.Query<BlogCommentArticle>(
-                new BlogArticleCommentByBlogArticleId(guid)).OrderBy(item => item.Publish).ToList(); 
-                 
-            return comments;
+            return _Repository.Query<BlogCommentArticle>(
+                new BlogArticleCommentByBlogArticleId(guid)).OrderBy(item => item.Publish).ToList();
         }
     }
 }

@@ -92,26 +92,26 @@ namespace Universum.Model.Services.Blog
         }
 
         /// <summary>
-        /// Blogs carry no date, so the last p blogs stored are taken, the most recently stored
+        /// Blogs carry no date, so the last count blogs stored are taken, the most recently stored
         /// first.
         /// </summary>
-        public List<Domain.Blogs.Blog> GetLatestBlogs(int p)
+        public List<Domain.Blogs.Blog> GetLatestBlogs(int count)
         {
             var all = _Repository.Query<Domain.Blogs.Blog>().ToList();
             all.Reverse();
-            return all.Take(Math.Max(0, p)).ToList();
+            return all.Take(Math.Max(0, count)).ToList();
         }
 
         /// <summary>
-        /// The p most recently published articles of all blogs, newest first.
+        /// The count most recently published articles of all blogs, newest first.
         /// </summary>
-        public List<BlogArticle> GetLatestArticles(int p)
+        public List<BlogArticle> GetLatestArticles(int count)
         {
             var now = DateTime.Now;
             return _Repository.Query<BlogArticle>().ToList()
                 .Where(it => it.Publish <= now)
                 .OrderByDescending(it => it.Publish)
-                .Take(Math.Max(0, p))
+                .Take(Math.Max(0, count))
                 .ToList();
         }
 

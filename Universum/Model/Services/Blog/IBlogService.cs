@@ -12,17 +12,17 @@ namespace Universum.Model.Services.Blog
         void RemoveBlog(Domain.Blogs.Blog blog);
         int GetBlogArticlesCountFor(Guid guid);
         /// <summary>
-        /// fromIndex is a zero-based page index, not a starting position: index 2 with 10 articles
-        /// per page skips the first 20. Newest first. The Published variant leaves out unpublished
+        /// pageIndex is a zero-based page index: index 2 with 10 articles per page skips the first
+        /// 20. Newest first. The Published variant leaves out unpublished
         /// articles.
         /// </summary>
-        IList<BlogArticle> GetBlogArticlesPage(Guid guid, int fromIndex, int articlesPerPage);
-        IList<BlogArticle> GetPublishedBlogArticlesPage(Guid guid, int fromIndex, int articlesPerPage);
+        IList<BlogArticle> GetBlogArticlesPage(Guid guid, int pageIndex, int articlesPerPage);
+        IList<BlogArticle> GetPublishedBlogArticlesPage(Guid guid, int pageIndex, int articlesPerPage);
         /// <summary>
-        /// p sets how many of the most recent items to return.
+        /// count sets how many of the most recent items to return.
         /// </summary>
-        List<Domain.Blogs.Blog> GetLatestBlogs(int p);
-        List<BlogArticle> GetLatestArticles(int p);
+        List<Domain.Blogs.Blog> GetLatestBlogs(int count);
+        List<BlogArticle> GetLatestArticles(int count);
         List<string> GetUsersWithBlogs();
     }
 }

@@ -35,9 +35,9 @@ namespace Universum.Model.Services.Classes
         /// <summary>
         /// The classes owned by the given username, by name.
         /// </summary>
-        public IList<Class> GetClassesForUser(string p)
+        public IList<Class> GetClassesForUser(string username)
         {
-            return _Repository.Query(new ClassByUsername(p)).ToList().OrderBy(it => it.Name).ToList();
+            return _Repository.Query(new ClassByUsername(username)).ToList().OrderBy(it => it.Name).ToList();
         }
 
         /// <summary>
@@ -52,23 +52,23 @@ namespace Universum.Model.Services.Classes
                        };
         }
 
-        public void SaveOrUpdateClass(Class save)
+        public void SaveOrUpdateClass(Class @class)
         {
-            if (save.Slug.IsNullOrEmpty())
+            if (@class.Slug.IsNullOrEmpty())
             {
                 // The slug starts with a number taken from the ID, so two classes with the same
                 // name still get different slugs.
-                var slugSource = new StringBuilder(save.ID.ToInt().ToString()).Append('-').Append(save.Name);
-                save.Slug = _FriendlyUrlService.CreateSlugFrom(slugSource.ToString());
+                var slugSource = new StringBuilder(@class.ID.ToInt().ToString()).Append('-').Append(@class.Name);
+                @class.Slug = _FriendlyUrlService.CreateSlugFrom(slugSource.ToString());
             }
 
-            _Repository.SaveOrUpdate(save);
+            _Repository.SaveOrUpdate(@class);
 
-            if (_PageGroupService.GetUncategorizedPageGroupByClassId(save.ID).IsNull())
+            if (_PageGroupService.GetUncategorizedPageGroupByClassId(@class.ID).IsNull())
             {
-                var uncategorized = _PageGroupService.CreateNewPageGroup(save.ID);
+                var uncategorized = _PageGroupService.CreateNewPageGroup(@class.ID);
                 uncategorized.Name = UNCATEGORIZED_PAGE_GROUP_NAME;
-                if (!save.Owner.IsNullOrEmpty()) uncategorized.Username = save.Owner;
+                if (!@class.Owner.IsNullOrEmpty()) uncategorized.Username = @class.Owner;
                 _PageGroupService.SaveOrUpdate(uncategorized);
             }
         }

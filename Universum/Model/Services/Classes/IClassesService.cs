@@ -6,11 +6,11 @@ namespace Universum.Model.Services.Classes
 {
     public interface IClassesService
     {
-        IList<Class> GetClassesForUser(string p);
+        IList<Class> GetClassesForUser(string username);
 
         Class CreateNewClass();
 
-        void SaveOrUpdateClass(Class save);
+        void SaveOrUpdateClass(Class @class);
 
         Class GetClassById(Guid id);
 

@@ -160,7 +160,7 @@ namespace Universum.Model.Services.Indexing
                 int endIndex = (pageIndex + 1) * pageSize;
                 if (!(hits.Length() > endIndex)) endIndex = hits.Length();
 
-                for (int i = (pageIndex * pageSize) ; i < endIndex; i++)
+                for (int i = startIndex; i < endIndex; i++)
                 {
                     // The stored ID field is parsed back into a Guid to load the current article
                     // from the repository, so results reflect stored data rather than indexed

@@ -150,12 +150,11 @@ namespace Universum.Model.Services.Indexing
                 // Hits whose ID no longer loads from the repository are taken out of the index.
                 // Such a hit adds nothing to the page, so a page can come back shorter than
                 // pageSize.
-                for (int i = pageIndex*pageSize; i < toIndex; i++)
+                for (int i = fromIndex; i < toIndex; i++)
                 {
-                    Article answer = null;
-                    answer =
+                    Article article =
                         _Repository.Load<Article>(new Guid(searchResultList.Doc(i).Get(MemberUtil<DomainEntity>.MemberName(it => it.ID))));
-                    if (answer == null)
+                    if (article == null)
                     {
                         lock(lock_object) //other wise lucene will lump up cuz of no lock
                         {
@@ -169,16 +168,16 @@ namespace Universum.Model.Services.Indexing
                         // A hit on a reply is swapped for the question it belongs to. The Contains
                         // check keeps a question from appearing twice when it matches both as
                         // itself and through a reply, and that too can shorten a page.
-                        if (answer.Cast<Question>().IsNotNull())
+                        if (article.Cast<Question>().IsNotNull())
                         {
-                            if (!results.Contains(answer.Cast<Question>()))
+                            if (!results.Contains(article.Cast<Question>()))
                             {
-                                results.Add(answer.Cast<Question>());
+                                results.Add(article.Cast<Question>());
                             }
                         }
                         else
                         {
-                            var question = _Repository.Load<Question>(answer.Cast<QuestionReply>().QuestionId);
+                            var question = _Repository.Load<Question>(article.Cast<QuestionReply>().QuestionId);
                             if (!results.Contains(question))
                             {
                                 results.Add(question);

@@ -52,11 +52,9 @@ namespace Universum.Model.Services.Personals
 
         public Resource GetPicture()
         {
-            Resource item = _Repository.Query<Resource>(
+            return _Repository.Query<Resource>(
                     new ResourceByOwnerAndPath(_Principal.Identity.Name, get_path_for_user_photo())
                     ).FirstOrDefault();
-
-            return item;
         }
 
         /// <summary>
@@ -89,11 +87,9 @@ namespace Universum.Model.Services.Personals
                 existingResource.FileName = newPicture.FileName;
             }
 
-            Resource resource = existingResource;
+            _Repository.SaveOrUpdate<Resource>(existingResource);
 
-            _Repository.SaveOrUpdate<Resource>(resource);
-
-            return resource;
+            return existingResource;
         }
 
 
@@ -117,16 +113,14 @@ namespace Universum.Model.Services.Personals
                 };
             }
 
-            PersonalDetails personalDetails = details;
-
             // A null description throws here. Trimming happens before the length check, so
             // surrounding spaces do not count toward the limit.
             description = description.Trim();
             // Keeps at most 140 characters: a 200-character text is cut to its first 140, a
             // 90-character one is stored whole.
-            personalDetails.Description = description.Length > 140 ? description.Substring(0, 140) : description;
+            details.Description = description.Length > 140 ? description.Substring(0, 140) : description;
 
-            _Repository.SaveOrUpdate<PersonalDetails>(personalDetails);
+            _Repository.SaveOrUpdate<PersonalDetails>(details);
         }
 
         public string GetUserDescription()

@@ -13,7 +13,7 @@ namespace Universum.Model.Services.QuestionIt
         /// </summary>
         IList<Question> GetQuestionsFor(int pageIndex, int pageSize);
         Question CreateQuestion();
-        void SaveOrUpdate(Question save);
+        void SaveOrUpdate(Question question);
         Question GetQuestionById(Guid guid);
         Question GetQuestionBySlug(string id);
         IList<QuestionReply> GetRepliesFor(Guid guid);

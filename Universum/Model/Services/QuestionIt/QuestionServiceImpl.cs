@@ -69,10 +69,10 @@ namespace Universum.Model.Services.QuestionIt
         /// Store first, then index, so the index never holds a question the store rejected; a
         /// failing index update still leaves the store changed.
         /// </summary>
-        public void SaveOrUpdate(Question save)
+        public void SaveOrUpdate(Question question)
         {
-            _Repository.SaveOrUpdate(save);
-            _QuestionIndexingService.Update(save);
+            _Repository.SaveOrUpdate(question);
+            _QuestionIndexingService.Update(question);
         }
 
         public Question GetQuestionById(Guid guid)
