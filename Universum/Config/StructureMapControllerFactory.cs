@@ -19,8 +19,7 @@ namespace Universum.Config
 
 			// Controllers are built by StructureMap so their constructor dependencies get
 			// injected.
-			var controller = ObjectFactory.GetInstance(type) as IController;
-			return controller;
+			return ObjectFactory.GetInstance(type) as IController;
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace Universum.Persistence
 		{
 			// The expression is compiled into a delegate and run against each stored object as a
 			// native query.
-			return _unitOfWork.Client.Query<ENTITY>(passAsParameter => whereQuery.Expression.Compile()(passAsParameter)).AsQueryable();
+			return _unitOfWork.Client.Query<ENTITY>(entity => whereQuery.Expression.Compile()(entity)).AsQueryable();
 		}
 
 		public void Remove<ENTITY>(ENTITY entity) where ENTITY : DomainEntity

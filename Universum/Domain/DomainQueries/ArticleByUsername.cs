@@ -9,7 +9,7 @@ namespace Universum.Domain.DomainQueries
 		public ArticleByUsername(string username)
 		{
 			// Plain string equality, so the username match is case-sensitive.
-			Expression = user => user.Username == username;
+			Expression = article => article.Username == username;
 		}
 
 		#region IDomainQuery<Article> Members

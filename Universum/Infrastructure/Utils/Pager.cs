@@ -38,7 +38,7 @@ namespace Universum.Infrastructure.Utils
             // Rounds up so a partial last page counts. For example, 95 items at 10 per page gives
             // 10 pages. With 0 items, pageCount is 0, no numbers are drawn and both arrows are
             // disabled.
-            int pageCount = (int)Math.Ceiling((double)totalItemCount / (double)pageSize);
+            int pageCount = (int)Math.Ceiling((double)totalItemCount / pageSize);
             int numberOfPagesToShow = 10;
             var pager = new StringBuilder();
             pager.Append("<div class=\"span-22 pager\" > ");
@@ -140,8 +140,7 @@ namespace Universum.Infrastructure.Utils
             if (virtualPathData.VirtualPath != null)
             {
                 var format = "<a href=\"{0}\">{1}</a>";
-                string virtualPath = virtualPathData.VirtualPath;
-                return String.Format(format, virtualPath, linkText);
+                return String.Format(format, virtualPathData.VirtualPath, linkText);
             }
             else
             {

@@ -12,7 +12,7 @@ namespace Universum.Infrastructure.Persistence.Queries
     {
         public ArticleByUsername(string username)
         {
-            Expression = (user) => user.Username.Equals(username);
+            Expression = (article) => article.Username.Equals(username);
         }
 
         public Expression<Func<Article, bool>> Expression { get; private set; }

@@ -160,7 +160,7 @@ namespace Universum.Infrastructure.Utils.Extensions
             response.Write(anchor.ToString(TagRenderMode.EndTag));
         }
 
-        public static string UserActionLink(this HtmlHelper html, string linkText, string actionname, object routes)
+        public static string UserActionLink(this HtmlHelper html, string linkText, string actionName, object routes)
         {
             var routeValueDictionary = new RouteValueDictionary(routes);
            
@@ -169,7 +169,7 @@ namespace Universum.Infrastructure.Utils.Extensions
                 routeValueDictionary.Add("username", HttpContext.Current.User.Identity.Name);
             }
 
-            return html.ActionLink(linkText, actionname, routeValueDictionary).ToString();
+            return html.ActionLink(linkText, actionName, routeValueDictionary).ToString();
         }
 
         public static string UserActionLink<TController>(this HtmlHelper html, Expression<Action<TController>> action, string linkText) where TController : Controller
@@ -193,9 +193,7 @@ namespace Universum.Infrastructure.Utils.Extensions
 
             if (null != routeValues)
             {
-                var r = new RouteValueDictionary(routeValues);
-
-                foreach (var pair in r)
+                foreach (var pair in new RouteValueDictionary(routeValues))
                 {
                     routes[pair.Key] = pair.Value;
                 }

@@ -10,8 +10,7 @@ namespace Universum.Infrastructure.Persistence.Queries.Classes
         private Expression<Func<LabWorkArticle, bool>> _expression;
         public LabWorkArticleByPageGroupId(Guid pageGroupId)
         {
-            Expression<Func<LabWorkArticle, bool>> query = it => it.PageGroupId == pageGroupId;
-            Expression = query;
+            Expression = it => it.PageGroupId == pageGroupId;
         }
         public Expression<Func<LabWorkArticle, bool>> Expression
         {

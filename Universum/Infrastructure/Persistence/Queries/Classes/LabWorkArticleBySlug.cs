@@ -10,8 +10,7 @@ namespace Universum.Infrastructure.Persistence.Queries.Classes
         private Expression<Func<LabWorkArticle, bool>> _expression;
         public LabWorkArticleBySlug(string slug)
         {
-            Expression<Func<LabWorkArticle, bool>> query = it => it.Slug == slug;
-            Expression = query;
+            Expression = it => it.Slug == slug;
         }
         public Expression<Func<LabWorkArticle, bool>> Expression
         {

@@ -14,8 +14,7 @@ namespace Universum.Infrastructure.Persistence.Queries.Classes
         private Expression<Func<PageArticle, bool>> _expression;
         public PageArticleByPageGroupId(Guid pageGroupId)
         {
-            Expression<Func<PageArticle, bool>> query = it => it.PageGroupId == pageGroupId;
-            Expression = query;
+            Expression = it => it.PageGroupId == pageGroupId;
         }
         public Expression<Func<PageArticle, bool>> Expression
         {

@@ -10,8 +10,7 @@ namespace Universum.Infrastructure.Persistence.Queries.Classes
         private Expression<Func<PageGroup, bool>> _expression;
         public PageGroupsByClassIdAndParentGroupId(Guid classId, Guid parentGroupId)
         {
-            Expression<Func<PageGroup, bool>> query = it => it.ClassId == classId && it.ParentGroupId == parentGroupId;
-            Expression = query;
+            Expression = it => it.ClassId == classId && it.ParentGroupId == parentGroupId;
         }
         public Expression<Func<PageGroup, bool>> Expression
         {

@@ -10,8 +10,7 @@ namespace Universum.Infrastructure.Persistence.Queries.Classes
         private Expression<Func<PageGroup, bool>> _expression;
         public UncategorizedPageGroupByClassId(Guid id)
         {
-            Expression<Func<PageGroup, bool>> query = it => it.ClassId == id && it.Name == "Uncategorized";
-            Expression = query;
+            Expression = it => it.ClassId == id && it.Name == "Uncategorized";
         }
         public Expression<Func<PageGroup, bool>> Expression
         {
