@@ -10,8 +10,9 @@ namespace Universum.Infrastructure.Persistence.Queries
 		public ArticleBySlug(string slug)
 		{
 			// Slug matching ignores case in the invariant culture, so "My-Post" and "my-post"
-			// select the same article.
-			Expression = article => article.Slug.Equals(slug, StringComparison.InvariantCultureIgnoreCase);
+			// select the same article. An article stored with no slug, such as a QuestionIT reply,
+			// matches none.
+			Expression = article => article.Slug != null && article.Slug.Equals(slug, StringComparison.InvariantCultureIgnoreCase);
 		}
 
 		#region IDomainQuery<Article> Members

@@ -26,13 +26,18 @@ namespace Universum.Integration.Tests.Site {
         public void a_user_writes_edits_lists_and_removes_an_article() {
             var name = new_username();
             write(name, "First notes", DateTime.Now, DateTime.Now);
+            // A QuestionIT reply is an Article of the user stored with no slug.
+            var asker = new_username();
+            controller_for<QuestionItController>(asker).Create(new Question { Title = "Question of " + asker, Text = "text" });
+            var question = ObjectFactory.GetInstance<IRepository>().Query<Question>().Single(it => it.Username == asker);
+            controller_for<QuestionItController>(name).SaveReply(new QuestionReply { QuestionId = question.ID, Text = "reply" });
 
             var edit = new FormCollection { { "Title", "Second notes" }, { "Text", "edited" } };
             var articles = controller_for<ArticleController>(name);
             articles.ValueProvider = edit.ToValueProvider();
             articles.Edit("First-notes", edit).should_be_of_type<RedirectToRouteResult>();
             ((Article)((ViewResult)controller_for<ArticleController>(name).Details("Second-notes")).Model).Text.should_be_equal_to("edited");
-            titles_of(name).should_be_equal_to("Second notes");
+            titles_of(name).Trim(',').should_be_equal_to("Second notes");
 
             controller_for<ArticleController>(name).Remove("Second-notes");
             titles_of(name).should_be_equal_to("");
